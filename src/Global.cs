@@ -1,0 +1,43 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+using System.Xml.Serialization;
+using EasyStorage;
+#region сохранение
+
+
+
+
+
+
+namespace GunSlinger
+{
+    /// <summary>
+    /// Save names shared by all save and load code. Renaming them makes existing saves unreachable
+    /// under the new names.
+    /// </summary>
+    public class Global
+    {
+        /// <summary>
+        /// Static and shared, so it must be assigned before any save or load.
+        /// </summary>
+        public static IAsyncSaveDevice SaveDevice;
+        public static String fileName_score = "7Gunfighters_cores";
+        public static String fileName_fast1 = "7Gunfighters_fast1";
+        public static String fileName_fast2 = "7Gunfighters_fast2";
+        public static String fileName_fast3 = "7Gunfighters_fast3";
+        public static string containerName = "7Gunfighters_Save";
+    }
+}
+
+
+
+
+
+#endregion
