@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
 using EasyStorage;
 #region сохранение
@@ -33,6 +32,9 @@ namespace GunSlinger
         public static String fileName_fast2 = "7Gunfighters_fast2";
         public static String fileName_fast3 = "7Gunfighters_fast3";
         public static string containerName = "7Gunfighters_Save";
+        // Bounds of a score list: entries a player keeps, and entries a list holds.
+        public static int MaxTopPersonal = 10;
+        public static int MaxTopCount = 25;
     }
 }
 

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using EasyStorage;
 using GunSlinger;
 using SkinnedModel;
@@ -17,8 +16,6 @@ namespace GunSlinger
     /// </summary>
     public partial class GunSlinger : Microsoft.Xna.Framework.Game
     {
-        bool FinishLevel;
-
         #region Loading models to memory
         /// <summary>
         /// Each call performs exactly one numbered step, so a loading screen can spread the work
@@ -333,173 +330,6 @@ namespace GunSlinger
             }
         }
 
-        Model groundModel;
-
-        Model RevolverModel;
-        Model Hand;
-        Model BossLevel;
-        Model lPart1;
-        Model lPart2;
-        Model lPart3;
-        Model lPart4;
-        Model lPart5;
-        Model lPart51;
-        Model lPart52;
-        Model lPart53;
-        Model lPart6;
-        Model lPart7;
-        Model lPart1d;
-        Model lPart2d;
-        Model lPart3d;
-        Model lPart4d;
-        Model lPart5d;
-        Model lPart51d;
-        Model lPart52d;
-        Model lPart53d;
-        Model lPart6d;
-        Model lPart7d;
-        Model MuzzleFlash;
-        Model Hat;
-        Model Hat_Sombr;
-        Model Hat_Grey;
-        Model Hat_Cotel;
-
-        Texture2D ArrLeft;
-        Texture2D ArrRight;
-        Texture2D InfoBar;
-        Texture2D CongrText;
-        Texture2D InfoHelpBar;
-        Texture2D InfoLevelBar;
-        Texture2D InfoLevelBar2;
-        Texture2D HelpDifNormal;
-        Texture2D HelpDifEasy;
-        Texture2D HelpDifHard;
-        Texture2D HelpMusicOn;
-        Texture2D HelpMusicOff;
-        Texture2D HelpHide;
-        Texture2D HelpReload;
-        Texture2D HelpDifIns;
-        Texture2D Num0;
-        Texture2D Num1;
-        Texture2D Num2;
-        Texture2D Num3;
-        Texture2D Num4;
-        Texture2D Num5;
-        Texture2D Num6;
-        Texture2D Num7;
-        Texture2D Num8;
-        Texture2D Num9;
-        
-        Texture2D ScorLocal;
-        Texture2D ScorLocal1;
-        Texture2D ScorNet;
-        Texture2D ScorNet1;
-        Texture2D ScorMenu1;
-        Texture2D ScorMenu11;
-        Texture2D ScorMenu2;
-        Texture2D ScorMenu21;
-        Texture2D ScorMenu3;
-        Texture2D ScorMenu31;
-        Texture2D ScorMenu4;
-        Texture2D ScorMenu41;
-        Texture2D ScorArr;
-        Texture2D ScorArr1;
-
-        Texture2D StatNum0;
-        Texture2D StatNum1;
-        Texture2D StatNum2;
-        Texture2D StatNum3;
-        Texture2D StatNum4;
-        Texture2D StatNum5;
-        Texture2D StatNum6;
-        Texture2D StatNum7;
-        Texture2D StatNum8;
-        Texture2D StatNum9;
-        Texture2D StatTexture;
-
-        Texture2D LetA;
-        Texture2D LetB;
-        Texture2D LetC;
-        Texture2D LetD;
-        Texture2D LetE;
-        Texture2D LetF;
-        Texture2D LetG;
-        Texture2D LetH;
-        Texture2D LetI;
-        Texture2D LetK;
-        Texture2D LetL;
-        Texture2D LetM;
-        Texture2D LetN;
-        Texture2D LetO;
-        Texture2D LetP;
-        Texture2D LetQ;
-        Texture2D LetR;
-        Texture2D LetS;
-        Texture2D LetT;
-        Texture2D LetU;
-        Texture2D LetV;
-        Texture2D LetW;
-        Texture2D LetX;
-        Texture2D LetY;
-        Texture2D LetZ;
-
-        Texture2D LetColon;
-        Texture2D LetComa;
-        Texture2D LetDot;
-        Texture2D LetSemicolon;
-        Texture2D GoldDot;
-        Texture2D GoldPerc;
-
-        Texture2D RoundDark;
-        Texture2D RoundLight;
-        Texture2D BigStarDark;
-        Texture2D BigStarLight;
-        Texture2D starDark;
-        Texture2D starLight;
-
-        Texture2D cowboy1;
-        Texture2D cowboy2;
-        Texture2D cowboy3;
-        Texture2D cowboy4;
-        Texture2D cowboy5;
-
-        Texture2D bosstext1;
-        Texture2D bosstext2;
-        Texture2D bosstext3;
-        Texture2D bosstext4;
-        Texture2D bosstext5;
-        Texture2D bosstext6;
-        Texture2D bosstext7;
-
-        Matrix world;
-        Matrix projection;
-        bool ModelsLoaded;
-
-        Texture2D Blood1;
-        Texture2D Blood2;
-        Texture2D Blood3;
-        Texture2D Blood4;
-        Texture2D Blood5;
-        Texture2D Blood6;
-        Texture2D Blood7;
-        Texture2D Blood8;
-        Texture2D Muzzle;
-        Texture2D Muzzle2;
-
-        Texture2D BloodP1;
-        Texture2D BloodP2;
-        Texture2D BloodP3;
-        Texture2D BloodP4;
-
-        Model Demo2;
-        Model BossModel;
-        Model Cowboy_NoFoot;
-
-        SkinningData skinningData;
-        SkinningData skinningDataBoss;
-
-        Vector3 startPoint;
-
         /// <summary>
         /// This loads the score-menu buttons, the statistic digits and letters, and the gold
         /// symbols. It is separate from Load_Content's step sequence, so those textures stay null
@@ -571,6 +401,75 @@ namespace GunSlinger
 
             GoldPerc = Content.Load<Texture2D>("InfoBar/INFO-BAR_%");
             GoldDot = Content.Load<Texture2D>("InfoBar/INFO-BAR_dot");
+        }
+        /// <summary>
+        /// Loads the textures of the title, menu, option, pause, level-select, help, scores,
+        /// credits, win, lost and loading screens, and the two menu messages.
+        /// </summary>
+        void LoadContent_Menu()
+        {
+            TitleTexture = Content.Load<Texture2D>("Menu/title_bg");
+            MenuButton_Title2 = Content.Load<Texture2D>("Menu/Buttons/title-OVER");
+            MenuTexture = Content.Load<Texture2D>("Menu/menu_bg");
+            MenuButton_NewGame2 = Content.Load<Texture2D>("Menu/Buttons/new-game-OVER");
+            MenuButton_Continue2 = Content.Load<Texture2D>("Menu/Buttons/continue-OVER");
+            MenuButton_Help2 = Content.Load<Texture2D>("Menu/Buttons/help-OVER");
+            MenuButton_Exit2 = Content.Load<Texture2D>("Menu/Buttons/exit-OVER");
+            MenuButton_Scores2 = Content.Load<Texture2D>("Menu/Buttons/scores-OVER");
+            MenuButton_Purchase2 = Content.Load<Texture2D>("Menu/Buttons/purchase-OVER");
+            OptionTexture = Content.Load<Texture2D>("Menu/options_bg");
+            Option_MusicOn1 = Content.Load<Texture2D>("Menu/Options/music-on-OVER");
+            Option_MusicOn2 = Content.Load<Texture2D>("Menu/Options/music-on");
+            Option_MusicOff1 = Content.Load<Texture2D>("Menu/Options/music-off-OVER");
+            Option_MusicOff2 = Content.Load<Texture2D>("Menu/Options/music-off");
+            Option_DiffE1 = Content.Load<Texture2D>("Menu/Options/difficulty-easy-OVER");
+            Option_DiffE2 = Content.Load<Texture2D>("Menu/Options/difficulty-easy");
+            Option_DiffN1 = Content.Load<Texture2D>("Menu/Options/difficulty-normal-OVER");
+            Option_DiffN2 = Content.Load<Texture2D>("Menu/Options/difficulty-normal");
+            Option_DiffH1 = Content.Load<Texture2D>("Menu/Options/difficulty-hard-OVER");
+            Option_DiffH2 = Content.Load<Texture2D>("Menu/Options/difficulty-hard");
+            Option_DiffIns1 = Content.Load<Texture2D>("Menu/Options/difficulty-insane-OVER");
+            Option_DiffIns2 = Content.Load<Texture2D>("Menu/Options/difficulty-insane");
+            Option_SensLow1 = Content.Load<Texture2D>("Menu/Options/sensitivity-low-OVER");
+            Option_SensLow2 = Content.Load<Texture2D>("Menu/Options/sensitivity-low");
+            Option_SensMid1 = Content.Load<Texture2D>("Menu/Options/sensitivity-mid-OVER");
+            Option_SensMid2 = Content.Load<Texture2D>("Menu/Options/sensitivity-mid");
+            Option_SensHigh1 = Content.Load<Texture2D>("Menu/Options/sensitivity-high-OVER");
+            Option_SensHigh2 = Content.Load<Texture2D>("Menu/Options/sensitivity-high");
+            Option_InvOn1 = Content.Load<Texture2D>("Menu/Options/invert-on-OVER");
+            Option_InvOn2 = Content.Load<Texture2D>("Menu/Options/invert-on");
+            Option_InvOff1 = Content.Load<Texture2D>("Menu/Options/invert-off-OVER");
+            Option_InvOff2 = Content.Load<Texture2D>("Menu/Options/invert-off");
+            PauseTexture = Content.Load<Texture2D>("Menu/pause_bg");
+            Pause1 = Content.Load<Texture2D>("Menu/Pause/pause_continue");
+            Pause2 = Content.Load<Texture2D>("Menu/Pause/pause_continue-OVER");
+            PauseExit1 = Content.Load<Texture2D>("Menu/Pause/pause_exit");
+            PauseExit2 = Content.Load<Texture2D>("Menu/Pause/pause_exit-OVER");
+            SelectSceneTexture = Content.Load<Texture2D>("Menu/select-level_bg");
+            Poster1 = Content.Load<Texture2D>("Menu/Levels/poster-1");
+            Poster2 = Content.Load<Texture2D>("Menu/Levels/poster-2");
+            Poster3 = Content.Load<Texture2D>("Menu/Levels/poster-3");
+            Poster4 = Content.Load<Texture2D>("Menu/Levels/poster-4");
+            Poster5 = Content.Load<Texture2D>("Menu/Levels/poster-5");
+            Poster6 = Content.Load<Texture2D>("Menu/Levels/poster-6");
+            Poster7 = Content.Load<Texture2D>("Menu/Levels/poster-7");
+            SelectLevelNameOver1 = Content.Load<Texture2D>("Menu/Levels/level-1-OVER");
+            SelectLevelNameOver2 = Content.Load<Texture2D>("Menu/Levels/level-2-OVER");
+            SelectLevelNameOver3 = Content.Load<Texture2D>("Menu/Levels/level-3-OVER");
+            SelectLevelNameOver4 = Content.Load<Texture2D>("Menu/Levels/level-4-OVER");
+            SelectLevelNameOver5 = Content.Load<Texture2D>("Menu/Levels/level-5-OVER");
+            SelectLevelNameOver6 = Content.Load<Texture2D>("Menu/Levels/level-6-OVER");
+            SelectLevelNameOver7 = Content.Load<Texture2D>("Menu/Levels/level-7-OVER");
+            HelpTexture = Content.Load<Texture2D>("Menu/help_bg");
+            ScoresTexture = Content.Load<Texture2D>("Menu/scores_bg");
+            CreditTexture = Content.Load<Texture2D>("Menu/credits_bg");
+            WinTexture = Content.Load<Texture2D>("Menu/win_bg");
+            LostTexture = Content.Load<Texture2D>("Menu/lost_bg");
+            LoadingTexture = Content.Load<Texture2D>("Menu/loading_bg");
+            Bullet1 = Content.Load<Texture2D>("Menu/Loading/bullet");
+            Bullet2 = Content.Load<Texture2D>("Menu/Loading/bullet-dark");
+            Message1 = Content.Load<Texture2D>("Menu/message_trial");
+            Message2 = Content.Load<Texture2D>("Menu/message_purchase");
         }
         #endregion
     }

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using EasyStorage;
-using Microsoft.Xna.Framework.Net;
 
 #endregion
 
@@ -806,7 +805,7 @@ namespace GunSlinger
                      Color.White);
                 
                 spriteBatch.Draw(MenuButton_Title2, new Vector2(509, 587),
-                                           new Color(255, 250, 205, fade));
+                                           new Color(255, 250, 205, (int)fade));
             }
 
 

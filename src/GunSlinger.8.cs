@@ -4,12 +4,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Storage;
 using System;
 using SkinnedModel;
 using EasyStorage;
-using Microsoft.Devices.Sensors;
-using EasyStorage.Extensions;
 
 #endregion
 
@@ -821,6 +818,73 @@ namespace GunSlinger
             }
 
             GraphicsDevice.BlendState = BlendState.NonPremultiplied;
+        }
+
+        /// <summary>
+        /// The player's flash while the shot lasts, 1.5 units in front of the revolver along the
+        /// camera's horizontal view direction.
+        /// </summary>
+        private void DrawMuzzleFlash(int timeToShoot)
+        {
+            Vector3 cameraPosition = new Vector3(0, cameraDistance, cameraDistance);
+            cameraPosition = Vector3.Transform(cameraPosition, Matrix.CreateRotationX(cameraArc));
+            cameraPosition = Vector3.Transform(cameraPosition, Matrix.CreateRotationY(cameraRotation));
+            Vector3 look = -cameraPosition;
+            look.Y = 0;
+            look.Normalize();
+            Vector3 flash = world.Translation + look * 1.5f;
+            flash.Y += 1.32f + 1.5f * cameraRotationZ;
+
+            DrawBillboard(timeToShoot > DefaultTimeToShoot / 2 ? Muzzle : Muzzle2, 0.6f, flash);
+        }
+
+        /// <summary>
+        /// A bandit's or the boss's (type 10) flash at its hand; the two flash textures take
+        /// turns while the shot lasts.
+        /// </summary>
+        private void DrawBanditsMuzzleFlash(Vector3 hand, float rotY, int timeToShoot, int banditType)
+        {
+            DrawBillboard(timeToShoot % 2 == 0 ? Muzzle : Muzzle2, banditType == 10 ? 1.2f : 0.8f, hand);
+        }
+
+        /// <summary>
+        /// A hit bandit's or boss's blood: the count goes down from 10, and frames 1 to 8 follow
+        /// it, the last one held to the end.
+        /// </summary>
+        private void DrawBanditsBlood(Vector3 pos, float rotY, int timeToShowBlood, int banditType)
+        {
+            Texture2D[] frames = { Blood1, Blood2, Blood3, Blood4, Blood5, Blood6, Blood7, Blood8 };
+            int frame = Math.Min(10 - timeToShowBlood, 7);
+            pos.Y += banditType == 10 ? 3f : 1.6f;
+            DrawBillboard(frames[Math.Max(frame, 0)], banditType == 10 ? 1.6f : 1.2f, pos);
+        }
+
+        /// <summary>
+        /// Draws the MuzzleFlash quad with one texture at pos, turned to the camera like the
+        /// floating scores.
+        /// </summary>
+        private void DrawBillboard(Texture2D texture, float scale, Vector3 pos)
+        {
+            GraphicsDevice.BlendState = BlendState.AlphaBlend;
+            GraphicsDevice.DepthStencilState = DepthStencilState.None;
+            GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
+            GraphicsDevice.SamplerStates[0] = SamplerState.LinearClamp;
+
+            foreach (ModelMesh mesh in MuzzleFlash.Meshes)
+            {
+                foreach (BasicEffect basicEffect in mesh.Effects)
+                {
+                    basicEffect.World = Matrix.CreateScale(scale, scale, 1) * Matrix.CreateRotationY(cameraRotation) * Matrix.CreateTranslation(pos);
+                    basicEffect.View = view;
+                    basicEffect.Projection = projection;
+                    basicEffect.TextureEnabled = true;
+                    basicEffect.Texture = texture;
+                }
+                mesh.Draw();
+            }
+
+            GraphicsDevice.BlendState = BlendState.NonPremultiplied;
+            GraphicsDevice.DepthStencilState = DepthStencilState.Default;
         }
     }
 }

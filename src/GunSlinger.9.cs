@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using EasyStorage;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Net;
 using SkinnedModel;
 using Microsoft.Xna.Framework.Content;
 
@@ -92,6 +91,65 @@ namespace GunSlinger
         }
 
 
+
+        /// <summary>
+        /// Draws a model with its BasicEffects: turned about Y, scaled, then moved to transl. The
+        /// caller sets the blend and depth state.
+        /// </summary>
+        private void Draw_Model(Model mod, float rotY, float scale, Vector3 transl, bool light = true)
+        {
+            foreach (ModelMesh mesh in mod.Meshes)
+            {
+                foreach (BasicEffect effect in mesh.Effects)
+                {
+                    effect.EnableDefaultLighting();
+                    effect.LightingEnabled = light;
+                    effect.World = Matrix.CreateRotationY(rotY) * Matrix.CreateScale(scale) * Matrix.CreateTranslation(transl);
+                    effect.View = view;
+                    effect.Projection = projection;
+                    effect.TextureEnabled = true;
+                }
+                mesh.Draw();
+            }
+        }
+
+        private void Draw_Model_NoLight(Model mod, float rotY, float scale, Vector3 transl)
+        {
+            Draw_Model(mod, rotY, scale, transl, false);
+        }
+
+        /// <summary>
+        /// Draws the hat again at another place. The effects keep the camera and lighting that
+        /// the first hat of the pass set through Draw_Model, so only the world changes.
+        /// </summary>
+        private void Draw_Model_hat(float rotY, float scale, Vector3 transl)
+        {
+            foreach (ModelMesh mesh in Hat.Meshes)
+            {
+                foreach (BasicEffect effect in mesh.Effects)
+                {
+                    effect.World = Matrix.CreateRotationY(rotY) * Matrix.CreateScale(scale) * Matrix.CreateTranslation(transl);
+                }
+                mesh.Draw();
+            }
+        }
+
+        /// <summary>
+        /// On the boss level the boss wears a hat that follows its position and turn: the
+        /// sombrero, the grey hat and the bowler in turn by level.
+        /// </summary>
+        private void Draw_Boss_Hat()
+        {
+            if (IsBossLevel)
+            {
+                Model bossHat = Hat_Sombr;
+                if (LevelSelected % 3 == 2)
+                    bossHat = Hat_Grey;
+                if (LevelSelected % 3 == 0)
+                    bossHat = Hat_Cotel;
+                Draw_Model(bossHat, boss.RotationY, 1.44f, new Vector3(boss.PosX, boss.PosY + 4f, boss.PosZ));
+            }
+        }
 
         private void Scene_Draw_old()
         {

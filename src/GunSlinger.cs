@@ -3,11 +3,9 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.GamerServices;
 using System.Xml.Serialization;
-using DalriNo;
+using SpynDoctor;
 using EasyStorage;
 using SkinnedModel;
 
@@ -161,23 +159,23 @@ namespace GunSlinger {
         public Texture2D PauseExit1;
         public Texture2D PauseExit2;
 
-        private byte Menu1fade;
+        private int Menu1fade;
         private byte Menu1fade1;
         private int timeToShowInfobar;
         private int timeToShowHelpbar;
         private int timeToShowLevelbar;
         private int timeToShowInfobar2;
-        private byte Menu2fade;
+        private int Menu2fade;
         private byte Menu2fade1;
-        private byte Menu3fade;
+        private int Menu3fade;
         private byte Menu3fade1;
-        private byte Menu4fade;
+        private int Menu4fade;
         private byte Menu4fade1;
-        private byte Menu5fade;
+        private int Menu5fade;
         private byte Menu5fade1;
-        private byte Menu6fade;
+        private int Menu6fade;
         private byte Menu6fade1;
-        private byte Menu7fade;
+        private int Menu7fade;
         private byte Menu7fade1;
 
         private PlayerIndex controllingPlayer;
