@@ -423,6 +423,49 @@ namespace GunSlinger
         }
 
         /// <summary>
+        /// Marks what is seen from the player's place: the grid cells around the player's cell
+        /// (flag 4, read by drawing, updating and the hit tests) where the cell is active, and the
+        /// scene pieces as Scene_Draw_old chose them: the piece whose road holds the player is
+        /// drawn real, the neighbours in its columns 7 to 10 as dummies. The boss level shows
+        /// once the last piece is drawn.
+        /// </summary>
+        private void Update_Visible_Level()
+        {
+            PlayerVer = GetCoord(MinX, world.Translation.X);
+            PlayerHor = GetCoord(MinZ, world.Translation.Z);
+            MinVer = Math.Max(PlayerVer - 1, 0);
+            MaxVer = Math.Min(PlayerVer + 1, MaxSqrVert);
+            MinHor = Math.Max(PlayerHor - 1, 0);
+            MaxHor = Math.Min(PlayerHor + 1, MaxSqrHoris);
+            for (int i = 0; i <= MaxSqrVert; i++)
+            {
+                for (int j = 0; j <= MaxSqrHoris; j++)
+                {
+                    bool seen = i >= MinVer && i <= MaxVer && j >= MinHor && j <= MaxHor;
+                    Squeres[i, j, 4] = (seen && Squeres[i, j, 2] > -1) ? 1 : 0;
+                }
+            }
+
+            for (int j = 0; j < MaxNumSceneParts; j++)
+            {
+                arrSceneToDraw[j] = 0;
+            }
+            for (int j = 0; j < MaxNumSceneParts; j++)
+            {
+                if (Scene[j, 0] > 0 && CheckIfPlayerOnScene2(j))
+                {
+                    for (int n = 7; n <= 10; n++)
+                    {
+                        if (Scene[j, n] > -1 && arrSceneToDraw[(int)Scene[j, n]] == 0)
+                            arrSceneToDraw[(int)Scene[j, n]] = 2;
+                    }
+                    arrSceneToDraw[j] = 1;
+                }
+            }
+            BossLeveleIsShown = arrSceneToDraw[MaxNumSceneParts - 1] > 0;
+        }
+
+        /// <summary>
         /// Maps a position to a cell index by truncating both values to int before dividing. For
         /// example, Min 10, Pos 17.9 and size 4 give (17 - 10) / 4 = 1. A position below Min can
         /// give a negative index.

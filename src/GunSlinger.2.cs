@@ -158,7 +158,7 @@ namespace GunSlinger
             Content.RootDirectory = "Content";
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
-            graphics.PreferMultiSampling = true;
+            graphics.PreferMultiSampling = false;
 
             Components.Add(new GamerServicesComponent(this));
             ScreenIntroActive = true;

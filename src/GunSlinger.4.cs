@@ -1120,6 +1120,199 @@ namespace GunSlinger
             }
         }
 
+        protected override void Update(GameTime gameTime)
+        {
+            lastGamePadState = currentGamePadState;
+            currentGamePadState = GamePad.GetState(controllingPlayer);
+
+            if (ScreenIntroActive)
+            {
+                if (IntroFrame == 0)
+                {
+                    PlaySound("Intro");
+                }
+                IntroFrame++;
+                // Draw_Intro's last frame is 324.
+                if (IntroFrame > 324)
+                {
+                    ScreenIntroActive = false;
+                    ScreenTitleActive = true;
+                }
+            }
+            else if (ScreenTitleActive)
+            {
+                Update_Menu();
+                for (PlayerIndex player = PlayerIndex.One; player <= PlayerIndex.Four; player++)
+                {
+                    GamePadState pad = GamePad.GetState(player);
+                    if (pad.Buttons.Start == ButtonState.Pressed || pad.Buttons.A == ButtonState.Pressed
+                        || (player == PlayerIndex.One && Keyboard.GetState().IsKeyDown(Keys.Enter)))
+                    {
+                        Press_Start(player);
+                        break;
+                    }
+                }
+            }
+            else if (ScreenLoadingActive)
+            {
+                if (NextStepLoading)
+                {
+                    Start_Level(NextStepLoad);
+                }
+            }
+            else if (GameScreenActive)
+            {
+                Update_Game(gameTime);
+            }
+            else
+            {
+                Update_Menu();
+                SwitchMenuScreens();
+            }
+
+            base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// The title's press: the pressing player takes control, storage and score sharing start
+        /// once, and the menu opens on its first entry.
+        /// </summary>
+        private void Press_Start(PlayerIndex player)
+        {
+            controllingPlayer = player;
+            currentGamePadState = GamePad.GetState(player);
+            if (saveDevice == null)
+            {
+                Init_Storage(player);
+            }
+            init_network(player);
+            Start_Network_Session(GetGamer(player));
+
+            ScreenTitleActive = false;
+            ScreenMenuActive = true;
+            selectedEntry = 1;
+            selectedEntry_prev = 1;
+            TimeBetweenPress = TimeBetweenPressDef;
+            PlaySound("Menu");
+        }
+
+        /// <summary>
+        /// One frame of a level: timers, the player's input, what is seen, the bandits and the
+        /// boss, and the end of the level.
+        /// </summary>
+        private void Update_Game(GameTime gameTime)
+        {
+            TimeInGame += (int)gameTime.ElapsedGameTime.TotalMilliseconds;
+            if (TimeBetweenShoot > 0)
+            {
+                TimeBetweenShoot--;
+            }
+            if (IsShoot)
+            {
+                TimeToShoot--;
+                if (TimeToShoot < 1)
+                {
+                    IsShoot = false;
+                }
+            }
+            if (IsReloading)
+            {
+                LoadRounds();
+                TimeToReload--;
+                if (TimeToReload < 1)
+                {
+                    IsReloading = false;
+                }
+            }
+
+#if XBOX
+            Check_controller();
+#endif
+            HandleAvatarInput(gameTime);
+            if (!GameScreenActive)
+            {
+                // Paused: the key that paused must not resume at once.
+                TimeBetweenPress = TimeBetweenPressDef;
+                return;
+            }
+            HandleCameraInput();
+            Update_Visible_Level();
+
+            if (!IsBossLevel)
+            {
+                for (int i = MinVer; i <= MaxVer; i++)
+                {
+                    for (int j = MinHor; j <= MaxHor; j++)
+                    {
+                        if (Squeres[i, j, 4] == 1)
+                        {
+                            for (int k = Squeres[i, j, 0]; k < Squeres[i, j, 1]; k++)
+                            {
+                                Update_Bandit(Bandites[arrHat[k, 0]], gameTime);
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                foreach (Bandit bm in bossBandites)
+                {
+                    Update_Bandit(bm, gameTime);
+                }
+                if (boss.NewTimeToWait == -1)
+                {
+                    boss.NewTimeToWait = getTimeToWait();
+                }
+                Update_Animation_Boss(gameTime);
+                if (boss.ShotSound)
+                {
+                    PlaySound("BadShot");
+                }
+                Check_for_Spawn();
+            }
+
+            Check_If_Show_Sign();
+            Update_Sky();
+            check_Music_End();
+
+            if (PlayerLife <= 0)
+            {
+                EndOfLevel(false);
+            }
+            if (FinishLevel)
+            {
+                FinishLevel = false;
+                SoundStop("");
+                Update_Statistic_Final();
+                GameScreenActive = false;
+                LevelFinished = true;
+                if (PlayerWin)
+                {
+                    ScreenWinActive = true;
+                }
+                else
+                {
+                    ScreenLostActive = true;
+                }
+                TimeToShowScreen = 200;
+            }
+        }
+
+        private void Update_Bandit(Bandit bm, GameTime gameTime)
+        {
+            if (bm.NewTimeToWait == -1)
+            {
+                bm.NewTimeToWait = getTimeToWait();
+            }
+            bm.Update(world.Translation.X, world.Translation.Z);
+            Update_Animation(bm, gameTime);
+            if (bm.ShotSound)
+            {
+                PlaySound("BadShot");
+            }
+        }
+
         protected override void Draw(GameTime gameTime)
         {
             TimeInGame1 = TimeInGame1 + (int)gameTime.ElapsedGameTime.Milliseconds;
