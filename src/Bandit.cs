@@ -175,7 +175,7 @@ namespace GunSlinger
             AnimationType = 0;
             AnimationType1 = 0;
             TimeToShowScores = 60;
-            didntShoot = false;
+            didntShoot = true;
             scorePosition1 = new Vector3(-1, -1, -1);
             scorePosition2 = new Vector3(-1, -1, -1);
             scorePosition3 = new Vector3(-1, -1, -1);

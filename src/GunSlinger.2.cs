@@ -376,11 +376,10 @@ namespace GunSlinger
                    int PlayerScore = 0;
                    try
                    {
-                   // Check to see whether the save exists.
-                   if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_score))
-                   { 
-                   // Load our game settings here, synchronously.
-                    Global.SaveDevice.Load(Global.containerName, Global.fileName_score, fileAction1 =  (Stream stream) =>
+                   // Each file holds one list as Save writes it: a name line and a score line per
+                   // entry. list is the list that the file being read goes back into.
+                   int list = 0;
+                   fileAction1 =  (Stream stream) =>
                        {
                            using (StreamReader reader = new StreamReader(stream))
                            {
@@ -397,46 +396,8 @@ namespace GunSlinger
 
                                    if (PlayerScore > 0 & strLength > 0)
                                    {
-                                       LoadEntry(0, GamerTag, PlayerScore); 
+                                       LoadEntry(list, GamerTag, PlayerScore); 
                                    }
-
-                                
-                                   GamerTag = reader.ReadLine();
-                                   PlayerScore = Convert.ToInt32(reader.ReadLine());
-                                   ind = GamerTag.IndexOf('&');
-                                   ss = GamerTag.Substring(0, ind);
-                                   strLength = ind; 
-
-
-                                   if (PlayerScore > 0 & strLength > 0)
-                                   {
-                                       LoadEntry(1, GamerTag, PlayerScore);
-                                   }
-
-                                   GamerTag = reader.ReadLine();
-                                   PlayerScore = Convert.ToInt32(reader.ReadLine());
-                                   ind = GamerTag.IndexOf('&');
-                                   ss = GamerTag.Substring(0, ind);
-                                   strLength = ind;
-
-                                   if (PlayerScore > 0 & strLength > 0)
-                                   {
-                                       LoadEntry(2, GamerTag, PlayerScore);
-                                   }
-
-
-                                   GamerTag = reader.ReadLine();
-                                   PlayerScore = Convert.ToInt32(reader.ReadLine());
-
-                                   ind = GamerTag.IndexOf('&');
-                                   ss = GamerTag.Substring(0, ind);
-                                   strLength = ind;
-
-                                   if (PlayerScore > 0 & strLength > 0)
-                                   {
-                                       LoadEntry(3, GamerTag, PlayerScore);
-                                   }
-
 
                                    i++;
 
@@ -444,46 +405,17 @@ namespace GunSlinger
                                
                                }
                             }
-                    } );
-                }
-                        if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_fast1))
-                            {
-                            Global.SaveDevice.Load(Global.containerName, Global.fileName_fast1, fileAction2 = (Stream stream) =>
-                            {
-                                using (StreamReader reader = new StreamReader(stream))
-                                {
-                                    // Read your saved variables here
-                                    i = 0;
-           
-                                }
-                            });
-                        }
-
-                        if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_fast2))
-                        {
-                                // Load our game settings here, synchronously.
-                                Global.SaveDevice.Load(Global.containerName, Global.fileName_fast2, fileAction3 = (Stream stream) =>
-                                {
-                                    using (StreamReader reader = new StreamReader(stream))
-                                    {
-                                        // Read your saved variables here
-                                        i = 0;
-                                    }
-                                });
-                        }
-
-                        if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_fast3))
-                       { 
-                        // Load our game settings here, synchronously.
-                        Global.SaveDevice.Load(Global.containerName, Global.fileName_fast3, fileAction4 = (Stream stream) =>
-                            {
-                                using (StreamReader reader = new StreamReader(stream))
-                                {
-                                    // Read your saved variables here
-                                    i = 0;
-                                }
-                            });
-                        }
+                    };
+                   string[] files = { Global.fileName_score, Global.fileName_fast1, Global.fileName_fast2, Global.fileName_fast3 };
+                   for (list = 0; list < files.Length; list++)
+                   {
+                   // Check to see whether the save exists.
+                   if (Global.SaveDevice.FileExists(Global.containerName, files[list]))
+                   { 
+                   // Load our game settings here, synchronously.
+                    Global.SaveDevice.Load(Global.containerName, files[list], fileAction1);
+                   }
+                   }
                    }
                    catch
                    { }

@@ -1228,7 +1228,16 @@ namespace GunSlinger
 #if XBOX
             Check_controller();
 #endif
-            HandleAvatarInput(gameTime);
+            if (TimeBetweenPress > 0)
+            {
+                // The key that started or resumed the level may still be held: the player's
+                // input waits for the press delay, so Escape does not pause again at once.
+                TimeBetweenPress--;
+            }
+            else
+            {
+                HandleAvatarInput(gameTime);
+            }
             if (!GameScreenActive)
             {
                 // Paused: the key that paused must not resume at once.
