@@ -273,10 +273,13 @@ namespace GunSlinger
 
                 }
 
-                // Escape behaves like B/Back, but it also acts while a message is shown.
+                // Escape behaves like B/Back, but it also acts while a message is shown, and
+                // closes it: nothing else on the keyboard does.
                 if (keys.IsKeyDown(Keys.Escape) && TimeBetweenPress < 1)
                 {
                     IsDrawMessage = false;
+                    IsMessageOn = false;
+                    IsMessage2On = false;
                     PressReturn();
                 }
 

@@ -101,5 +101,104 @@ namespace GunSlinger.Tests
                 Assert.True((int)play["TimeInGame"] > time);
             }
         }
+
+        [Fact]
+        public void BanditsShotsTakeTheLifeDownToALostLevel_ThenStatisticsAndScores()
+        {
+            using (var play = new Play())
+            {
+                play.ToMenu();
+                // Insane difficulty: one hit takes one life.
+                play.Press(Keys.Down);
+                play.Press(Keys.Enter);
+                play.Press(Keys.Down);
+                play.Press(Keys.Enter);
+                play.Press(Keys.Enter);
+                play.Press(Keys.Escape);
+                play.Press(Keys.Up);
+                play.StartLevel(1);
+
+                play.Hold(Keys.W, 130);
+                play.Until(() => GunSlinger.PlayerLife < 20, 2000, "a bandit hits");
+                play.Until(() => Play.Screen("ScreenLostActive"), 8000, "the level is lost");
+                Assert.False(Play.Screen("GameScreenActive"));
+                Assert.True(GunSlinger.PlayerLife <= 0);
+
+                play.Until(() => Play.Screen("ScreenStatisticActive"), 250, "statistics");
+                play.Press(Keys.Escape);
+                Assert.True(Play.Screen("ScreenScoresActive"));
+                Assert.Single((System.Collections.Generic.List<string>)play["hiscoreText"]);
+                play.Press(Keys.Escape);
+                Assert.True(Play.Screen("ScreenMenuActive"));
+            }
+        }
+
+        [Fact]
+        public void TheBossBoxLeadsToTheBoss_WhoDiesAfterHisLives_AndTheLevelIsWon()
+        {
+            using (var play = new Play())
+            {
+                play.ToMenu();
+                play.StartLevel(1);
+                play.Until(() => (bool)play["IsBossLevel"], 600, "the boss box", () => play.Hold(Keys.W, 1));
+                Assert.Equal(168f, play.Player.X);
+                Assert.Equal(201f, play.Player.Z);
+
+                object boss = play["boss"];
+                Assert.Equal(3, (int)Play.Field(boss, "bossLives"));
+                play.Until(() => (bool)Play.Field(boss, "IsKilled"), 3000, "the boss dies", () =>
+                {
+                    play.AimAt(F(boss, "PosX"), F(boss, "PosZ"));
+                    if (F(boss, "PosY") > -1f && (int)play["TimeBetweenShoot"] < 1)
+                        play.Hold(Keys.Space, 1);
+                    else
+                        play.Frames(1);
+                });
+                Assert.Equal(0, (int)Play.Field(boss, "bossLives"));
+                play.Until(() => Play.Screen("ScreenWinActive"), 100, "the level is won");
+                Assert.True((int)play["PlayerScore"] >= 3 * 200);
+
+                play.Until(() => Play.Screen("ScreenStatisticActive"), 250, "statistics");
+                play.Press(Keys.Escape);
+                Assert.True(Play.Screen("ScreenScoresActive"));
+                Assert.Contains("| |" + (int)play["PlayerScore"], ((System.Collections.Generic.List<string>)play["hiscoreText"])[0]);
+            }
+        }
+
+        [Fact]
+        public void AKillBeforeTheBanditFiresPaysTheNoShotBonus_AfterItFiredNot()
+        {
+            using (var play = new Play())
+            {
+                play.ToMenu();
+                play.StartLevel(1);
+                // Back to the menu and the same level again: its bandits are reset, not rebuilt.
+                play.Hold(Keys.Escape, 3);
+                play.Press(Keys.Down);
+                play.Press(Keys.Enter);
+                play.StartLevel(1);
+
+                object first = RisenBandit(play);
+                Assert.True((bool)Play.Field(first, "didntShoot"));
+                play.Hold(Keys.Space, 1);
+                Assert.True((bool)Play.Field(first, "IsKilled"));
+                Assert.Equal(20 + 20, (int)play["PlayerScore"]);
+
+                object second = Bandit(play, 1);
+                play.AimAt(play.Player.X + 100, 12);
+                play.Hold(Keys.W, 60);
+                play.Until(() => (bool)Play.Field(second, "IsKilled"), 3000, "the second bandit dies after it fired", () =>
+                {
+                    if (!(bool)Play.Field(second, "didntShoot") && F(second, "PosY") > 0.3f && (int)play["TimeBetweenShoot"] < 1)
+                    {
+                        play.AimAt(F(second, "PosX"), F(second, "PosZ"));
+                        play.Hold(Keys.Space, 1);
+                    }
+                    else
+                        play.Frames(1);
+                });
+                Assert.Equal(20 + 20 + 20, (int)play["PlayerScore"]);
+            }
+        }
     }
 }

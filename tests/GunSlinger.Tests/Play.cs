@@ -36,6 +36,7 @@ namespace GunSlinger.Tests
                     flag.SetValue(null, false);
             GunSlinger.PlayerHitTimes = 0;
             Guide.IsTrialMode = true;
+            Global.SaveDevice = null;
             SaveFolder = saveFolder ?? Directory.CreateTempSubdirectory("gunslinger").FullName;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
 
@@ -59,14 +60,17 @@ namespace GunSlinger.Tests
         }
 
         /// <summary>
-        /// Runs frames until the condition holds; fails after limit frames.
+        /// Runs frames (or steps) until the condition holds; fails after limit of them.
         /// </summary>
-        public void Until(Func<bool> condition, int limit, string what)
+        public void Until(Func<bool> condition, int limit, string what, Action step = null)
         {
             for (int i = 0; !condition(); i++)
             {
                 Assert.True(i < limit, "never: " + what);
-                Frames(1);
+                if (step == null)
+                    Frames(1);
+                else
+                    step();
             }
         }
 
