@@ -70,8 +70,7 @@ namespace GunSlinger.Tests
                         Assert.True((float)Play.Field(bandit, "PosX") > bossPosition.X);
 
                     play.Hold(Keys.Escape, 3);
-                    play.Press(Keys.Down);
-                    play.Press(Keys.Enter);
+                    play.Choose(2);
                     Assert.True(Play.Screen("ScreenMenuActive"));
                 }
             }

@@ -109,10 +109,8 @@ namespace GunSlinger.Tests
             {
                 play.ToMenu();
                 // Insane difficulty: one hit takes one life.
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(2);
+                play.Choose(2);
                 play.Press(Keys.Enter);
                 play.Press(Keys.Escape);
                 play.Press(Keys.Up);
@@ -174,8 +172,7 @@ namespace GunSlinger.Tests
                 play.StartLevel(1);
                 // Back to the menu and the same level again: its bandits are reset, not rebuilt.
                 play.Hold(Keys.Escape, 3);
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(2);
                 play.StartLevel(1);
 
                 object first = RisenBandit(play);

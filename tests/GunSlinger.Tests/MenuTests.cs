@@ -25,8 +25,7 @@ namespace GunSlinger.Tests
             using (var play = new Play())
             {
                 play.ToMenu();
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(2);
                 Assert.True(Play.Screen("ScreenOptionActive"));
 
                 play.Press(Keys.Enter);
@@ -57,9 +56,7 @@ namespace GunSlinger.Tests
             using (var play = new Play())
             {
                 play.ToMenu();
-                play.Press(Keys.Down);
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(3);
                 Assert.True(Play.Screen("ScreenHelpActive"));
                 play.Press(Keys.Escape);
                 Assert.False(Play.Screen("ScreenHelpActive"));
@@ -74,8 +71,7 @@ namespace GunSlinger.Tests
             {
                 play.ToMenu();
                 play.Press(Keys.Enter);
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(2);
                 Assert.True((bool)play["IsMessageOn"]);
                 Assert.True(Play.Screen("ScreenLevelSelectActive"));
                 Assert.False(Play.Screen("ScreenLoadingActive"));
@@ -86,13 +82,9 @@ namespace GunSlinger.Tests
                 play.StartLevel(1);
 
                 play.Hold(Keys.Escape, 3);
-                play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(2);
                 Assert.True(Play.Screen("ScreenMenuActive"));
-                for (int i = 1; i < 6; i++)
-                    play.Press(Keys.Down);
-                Assert.Equal(6, (int)play["selectedEntry"]);
-                play.Press(Keys.Enter);
+                play.Choose(6);
                 Assert.True((bool)play["IsMessage2On"]);
             }
         }
@@ -103,9 +95,7 @@ namespace GunSlinger.Tests
             using (var play = new Play())
             {
                 play.ToMenu();
-                for (int i = 1; i < 5; i++)
-                    play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(5);
                 Assert.True(Play.Screen("ScreenScoresActive"));
                 play.Press(Keys.Escape);
                 Assert.True(Play.Screen("ScreenMenuActive"));
@@ -118,9 +108,7 @@ namespace GunSlinger.Tests
             using (var play = new Play())
             {
                 play.ToMenu();
-                for (int i = 1; i < 4; i++)
-                    play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(4);
                 Assert.True(Play.Screen("ScreenCredits"));
                 FieldInfo exiting = typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance);
                 play.Frames(150);

@@ -108,11 +108,19 @@ namespace GunSlinger.Tests
         {
             Press(Keys.Enter);
             Assert.True(Screen("ScreenLevelSelectActive"));
-            for (int i = 1; i < level; i++)
-                Press(Keys.Down);
-            Press(Keys.Enter);
+            Choose(level);
             Until(() => Screen("GameScreenActive"), 100, "level");
             Frames(20);
+        }
+
+        /// <summary>
+        /// Down from the first entry of a list screen to the given one, and Enter.
+        /// </summary>
+        public void Choose(int entry)
+        {
+            for (int i = 1; i < entry; i++)
+                Press(Keys.Down);
+            Press(Keys.Enter);
         }
 
         public Vector3 Player

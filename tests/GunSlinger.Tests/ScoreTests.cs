@@ -67,9 +67,7 @@ namespace GunSlinger.Tests
             {
                 play.ToMenu();
                 play.Frames(2);
-                for (int i = 1; i < 5; i++)
-                    play.Press(Keys.Down);
-                play.Press(Keys.Enter);
+                play.Choose(5);
                 Assert.True(Play.Screen("ScreenScoresActive"));
                 Assert.Equal(saved, Lists(play));
 
