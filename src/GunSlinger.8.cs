@@ -854,9 +854,8 @@ namespace GunSlinger
         private void DrawBanditsBlood(Vector3 pos, float rotY, int timeToShowBlood, int banditType)
         {
             Texture2D[] frames = { Blood1, Blood2, Blood3, Blood4, Blood5, Blood6, Blood7, Blood8 };
-            int frame = Math.Min(10 - timeToShowBlood, 7);
             pos.Y += banditType == 10 ? 3f : 1.6f;
-            DrawBillboard(frames[Math.Max(frame, 0)], banditType == 10 ? 1.6f : 1.2f, pos);
+            DrawBillboard(frames[Math.Min(10 - timeToShowBlood, 7)], banditType == 10 ? 1.6f : 1.2f, pos);
         }
 
         /// <summary>
