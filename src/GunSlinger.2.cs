@@ -364,9 +364,6 @@ namespace GunSlinger
         void Load()
         {
                     FileAction fileAction1 = null;
-                    FileAction fileAction2 = null;
-                    FileAction fileAction3 = null;
-                    FileAction fileAction4 = null;
 
                    // Temp variables for use in lambdas below.
                     string ss;
