@@ -596,6 +596,7 @@ namespace GunSlinger
                     Purchase_Game();
                     // After the purchase call, the highlight goes back to the first entry.
                     selectedEntry = 1;
+                    TimeBetweenPress = TimeBetweenPressDef;
                    
                 }
             }

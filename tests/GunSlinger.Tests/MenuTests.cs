@@ -86,6 +86,8 @@ namespace GunSlinger.Tests
                 Assert.True(Play.Screen("ScreenMenuActive"));
                 play.Choose(6);
                 Assert.True((bool)play["IsMessage2On"]);
+                Assert.True(Play.Screen("ScreenMenuActive"));
+                Assert.False(Play.Screen("ScreenLevelSelectActive"));
             }
         }
 
