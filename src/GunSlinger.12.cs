@@ -69,6 +69,8 @@ namespace GunSlinger
                 if (PrevLevelNum > 0)
                 {
                     Bandites.Clear();
+                    SpawnIndex = new int[10, 2];
+                    IsFirstSpawn = true;
                 }
                 bossBandites.Clear();
                 Roads.Clear();

@@ -161,6 +161,7 @@ namespace GunSlinger
             Bandites.Add(new Bandit(0, (int)Levels.Bandits1_BossLevel[i, 1], new Vector3(Levels.Bandits1_BossLevel[i, 2], 0, Levels.Bandits1_BossLevel[i, 3]),
                 (int)Levels.Bandits1_BossLevel[i, 0], new Vector2(0.0f, 0.0f), new Vector2(0.0f, 0.0f), new Vector2(Levels.Bandits1_BossLevel[i, 4], Levels.Bandits1_BossLevel[i, 5]),
                 posX, dirX, sX, dX, sY, dirY, ddirX, diffX, posY));
+            bossBandites.Add(Bandites[Bandites.Count - 1]);
             Bandites[Bandites.Count - 1].skin = skinType;
             // The skin cycles 1 to 5, so neighbouring spawns look different.
             skinType++;

@@ -1,4 +1,5 @@
 using System.Collections;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -160,6 +161,65 @@ namespace GunSlinger.Tests
                 play.Press(Keys.Escape);
                 Assert.True(Play.Screen("ScreenScoresActive"));
                 Assert.Contains("| |" + (int)play["PlayerScore"], ((System.Collections.Generic.List<string>)play["hiscoreText"])[0]);
+            }
+        }
+
+        /// <summary>
+        /// Walks from the level's start into the boss area, takes cover and waits there until a
+        /// bandit spawns; returns it.
+        /// </summary>
+        static object SpawnedBossBandit(Play play)
+        {
+            play.Until(() => (bool)play["IsBossLevel"], 600, "the boss box", () => play.Hold(Keys.W, 1));
+            play.Hold(Keys.Z, 1);
+            var bossBandites = (IList)play["bossBandites"];
+            int count = bossBandites.Count;
+            play.Until(() => bossBandites.Count > count, 700, "a bandit spawns");
+            return bossBandites[count];
+        }
+
+        [Fact]
+        public void ABanditSpawnedInTheBossAreaComesToItsPlace_AndIsKilled()
+        {
+            using (var play = new Play())
+            {
+                play.ToMenu();
+                play.StartLevel(1);
+                object bandit = SpawnedBossBandit(play);
+                Assert.Same(bandit, Bandit(play, 6));
+                play.Until(() => (int)Play.Field(bandit, "Status") < 9 && F(bandit, "PosY") > 0.3f, 600, "the bandit comes to its place and rises");
+
+                int killed = (int)play["BanditsKilled"];
+                play.Hold(Keys.X, 1);
+                play.Until(() => (bool)Play.Field(bandit, "IsKilled"), 2000, "the spawned bandit dies", () =>
+                {
+                    play.AimAt(F(bandit, "PosX"), F(bandit, "PosZ"));
+                    if (F(bandit, "PosY") > 0.3f && (int)play["TimeBetweenShoot"] < 1 && (int)play["TimeToRise"] < 1)
+                        play.Hold(Keys.Space, 1);
+                    else
+                        play.Frames(1);
+                });
+                Assert.Equal(killed + 1, (int)play["BanditsKilled"]);
+            }
+        }
+
+        [Fact]
+        public void AfterASpawnInOneLevel_AnotherLevelsBossAreaSpawnsAfresh()
+        {
+            using (var play = new Play())
+            {
+                // Level 2 is for the full game: this test buys it.
+                Guide.IsTrialMode = false;
+                play.ToMenu();
+                play.StartLevel(1);
+                SpawnedBossBandit(play);
+                play.Frames(60);
+                play.Hold(Keys.Escape, 3);
+                play.Choose(2);
+                play.StartLevel(2);
+                SpawnedBossBandit(play);
+                play.Frames(60);
+                Assert.Equal(7, ((IList)play["Bandites"]).Count);
             }
         }
 
