@@ -109,7 +109,9 @@ namespace GunSlinger
             IsActive = false;
             IsShown = false;
             IsKilled = false;
+            Rotation = 0;
             Status = State.IsHiding;
+            IsHidding = true;
             CurrentAnimation = -1;
             AnimationType = 1;
             AnimationType1 = 1;
@@ -354,6 +356,7 @@ namespace GunSlinger
             if (CheckIfHidden())
             {
                 Status = State.IsHiding;
+                IsHidding = true;
                 // If no new value was set, this reads -1 and the boss rises again on the next
                 // call.
                 TimeToWait = getTimeToWait();
@@ -449,7 +452,8 @@ namespace GunSlinger
         }
 
         /// <summary>
-        /// This path counts a hit without checking PlayerHidding.
+        /// An inactive boss goes back to ShootingRight without firing. As in MakeShot, a hit
+        /// counts only when the player is not in cover.
         /// </summary>
         private void PrepareToShoot()
         {
@@ -457,12 +461,13 @@ namespace GunSlinger
             {
                 Status = State.ShootingRight;
             }
-            if (TimeToWait <= 0)
+            else if (TimeToWait <= 0)
             {
                 Status = State.Shooting;
                 IsShoot = true;
                 TimeToShoot = DefaultTimeToShoot;
-                GunSlinger.PlayerHitTimes++;
+                if (!GunSlinger.PlayerHidding)
+                    GunSlinger.PlayerHitTimes++;
                 if (!ShotSound)
                     ShotSound = true;
 

@@ -26,7 +26,7 @@ namespace GunSlinger
 
             if (keys.IsKeyDown(Keys.Z))
             {
-                if (IsBossLevel && !PlayerHidding)
+                if (IsBossLevel && !PlayerHidding && TimeToRise <= 0)
                 {
                     PlayerHidding = true;
                     TimeToHide = 10;
@@ -34,14 +34,14 @@ namespace GunSlinger
                 if (Rounds < 6)
                 {
                     IsReloading = true;
-                    // Example: 2 rounds left gives 10 + 3 × 2 = 16 frames here, and 10 + 4 × 2 =
-                    // 18 on the gamepad path. The reload flag is set even while the key or button
-                    // is held, so it restarts every frame.
+                    // Example: 2 rounds left gives 10 + 3 × 2 = 16 frames here and on the gamepad
+                    // path, and LoadRounds adds the 4 missing rounds. The reload flag is set even
+                    // while the key or button is held, so it restarts every frame.
                     TimeToReload = 10 + ((5 - Rounds) * 2);
                 }
             }
 
-            if (keys.IsKeyDown(Keys.X) && IsBossLevel && PlayerHidding)
+            if (keys.IsKeyDown(Keys.X) && IsBossLevel && PlayerHidding && TimeToHide <= 0)
             {
                 PlayerHidding = false;
                 TimeToRise = 10;
@@ -163,7 +163,7 @@ namespace GunSlinger
                 if (Rounds < 6)
                 {
                     IsReloading = true;
-                    TimeToReload = 10 + ((6 - Rounds) * 2);
+                    TimeToReload = 10 + ((5 - Rounds) * 2);
                 }
             }
             else

@@ -143,6 +143,17 @@ namespace GunSlinger.Tests
                 Assert.Equal(168f, play.Player.X);
                 Assert.Equal(201f, play.Player.Z);
 
+                // Cover taken while still rising waits for the rise: the player ends where he began.
+                play.Hold(Keys.Z, 1);
+                play.Frames(10);
+                play.Hold(Keys.X, 1);
+                play.Frames(3);
+                play.Hold(Keys.Z, 1);
+                play.Frames(20);
+                play.Hold(Keys.X, 1);
+                play.Frames(20);
+                Assert.Equal(168f, play.Player.X);
+
                 object boss = play["boss"];
                 Assert.Equal(3, (int)Play.Field(boss, "bossLives"));
                 play.Until(() => (bool)Play.Field(boss, "IsKilled"), 3000, "the boss dies", () =>
@@ -161,6 +172,12 @@ namespace GunSlinger.Tests
                 play.Press(Keys.Escape);
                 Assert.True(Play.Screen("ScreenScoresActive"));
                 Assert.Contains("| |" + (int)play["PlayerScore"], ((System.Collections.Generic.List<string>)play["hiscoreText"])[0]);
+
+                // The same level again: the fallen boss is reset upright.
+                play.Press(Keys.Escape);
+                play.StartLevel(1);
+                Assert.Same(boss, play["boss"]);
+                Assert.Equal(0f, F(boss, "Rotation"));
             }
         }
 
