@@ -388,7 +388,7 @@ namespace GunSlinger
                                    PlayerScore = Convert.ToInt32(reader.ReadLine());
 
                                    ind = GamerTag.IndexOf('&');
-                                   ss = GamerTag.Substring(0, ind);
+                                   ss = GamerTag.Substring(0, Math.Max(ind, 0));
                                    strLength = ind; 
 
                                    if (PlayerScore > 0 & strLength > 0)

@@ -63,6 +63,10 @@ namespace GunSlinger.Tests
                     Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "7Gunfighters_Save", file)).Length);
             }
 
+            // A name line without the '&' separator is skipped, and the entries after it still load.
+            string scoresFile = Path.Combine(folder, "7Gunfighters_Save", "7Gunfighters_cores");
+            File.WriteAllLines(scoresFile, new[] { "Nobody", "50" }.Concat(File.ReadAllLines(scoresFile)));
+
             using (var play = new Play(folder))
             {
                 play.ToMenu();
