@@ -36,6 +36,7 @@ namespace GunSlinger
            cameraRotationQ = rotation;
 
             position = Vector3.Transform(position, Matrix.CreateFromQuaternion(cameraRotationQ));
+            position = position + world.Translation;
 
             // The eye looks at a point cameraDistance above the player, so the player sits below
             // the centre of the screen.
@@ -69,7 +70,7 @@ namespace GunSlinger
         public float AngleBetweenTwoVectors(Vector3 vectorA, Vector3 vectorB)
         {
             float angle = 0;
-            angle = Vector3.Dot(vectorA, vectorB);
+            angle = (float)Math.Acos(Vector3.Dot(Vector3.Normalize(vectorA), Vector3.Normalize(vectorB)));
             return (float)(angle);
         }
 

@@ -280,7 +280,7 @@ namespace GunSlinger
 
              StartPos += 26;
 
-             if(tenth > 0)
+             if(tenth > 0 || hundreds > 0)
                  show_num(StartPos, 622+BarHeight, 26, 57, tenth);
 
              StartPos += 26;
@@ -620,7 +620,7 @@ namespace GunSlinger
                       fullscreen, 
                      Color.White);  
 
-            fade = (IntroFrame - 59) * 35;
+            fade = (IntroFrame - 68) * 35;
             if(fade > 255)
                 fade = 255;
 

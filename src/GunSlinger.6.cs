@@ -687,7 +687,7 @@ namespace GunSlinger
                 }
                 else
                 {
-                    spriteBatch.Draw(Option_DiffE2, new Vector2(251f, 341f), new Color(255, 255, 255, Menu2fade));
+                    spriteBatch.Draw(Option_DiffE2, new Vector2(251f, 337f), new Color(255, 255, 255, Menu2fade));
                 }
             }
             if (DifficultyEntry == 2)

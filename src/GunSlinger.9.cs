@@ -78,7 +78,7 @@ namespace GunSlinger
                 foreach (BasicEffect effect in mesh.Effects)
                 {
                     effect.EnableDefaultLighting();
-                    effect.World = Matrix.CreateRotationX(1.562f)  * Matrix.CreateScale(scaleX, scaleY, scaleZ) * Matrix.CreateTranslation(transl);
+                    effect.World = Matrix.CreateRotationX(1.562f) * Matrix.CreateRotationY(rotY) * Matrix.CreateScale(scaleX, scaleY, scaleZ) * Matrix.CreateTranslation(transl);
 
                     effect.View  = view;
                     effect.Projection = projection;
