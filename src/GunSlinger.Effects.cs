@@ -88,9 +88,9 @@ namespace GunSlinger
                     // types. For example, a value of 50 gives 5.0 + 1.8 = 6.8 for type 3 and 5.0 -
                     // 3.1 = 1.9 otherwise.
                     if (Bandites[arrHat[i, 0]].BanditType == 3)
-                        HatPositionY = (float)arrHat[i, 2] / 10.0f + 1.8f;
+                        HatPositionY = arrHat[i, 2] / 10.0f + 1.8f;
                     else
-                        HatPositionY = (float)arrHat[i, 2] / 10.0f - 3.1f;
+                        HatPositionY = arrHat[i, 2] / 10.0f - 3.1f;
                     // Directions 1 to 4 map to yaws of about pi, 0, -pi/2 and +pi/2 radians.
                     if (Bandites[arrHat[i, 0]].Direction == 1)
                         RotationX = 3.2f;

@@ -69,9 +69,7 @@ namespace GunSlinger
 
         public float AngleBetweenTwoVectors(Vector3 vectorA, Vector3 vectorB)
         {
-            float angle = 0;
-            angle = (float)Math.Acos(Vector3.Dot(Vector3.Normalize(vectorA), Vector3.Normalize(vectorB)));
-            return (float)(angle);
+            return (float)Math.Acos(Vector3.Dot(Vector3.Normalize(vectorA), Vector3.Normalize(vectorB)));
         }
 
         /// <summary>
@@ -495,7 +493,7 @@ namespace GunSlinger
             BossBandits = Levels.BossBandits7;
             // The boss is built from row 0 of BossBandits. Columns 2 and 3 give its X and Z, its
             // height is fixed at 0, and columns 4 and 5 are passed on as they stand.
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives7;
             BossLives = Levels.BossLives7;
             // All seven levels share the same BanditsVar1 tables.
@@ -545,7 +543,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites6;
             Bandits = Levels.Bandits6;
             BossBandits = Levels.BossBandits6;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives6;
             BossLives = Levels.BossLives6;
             Band_var = Levels.BanditsVar1;
@@ -590,7 +588,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites5;
             Bandits = Levels.Bandits5;
             BossBandits = Levels.BossBandits5;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives5;
             BossLives = Levels.BossLives5;
             Band_var = Levels.BanditsVar1;
@@ -633,7 +631,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites4;
             Bandits = Levels.Bandits4;
             BossBandits = Levels.BossBandits4;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives4;
             BossLives = Levels.BossLives4;
             Band_var = Levels.BanditsVar1;
@@ -677,7 +675,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites3;
             Bandits = Levels.Bandits3;
             BossBandits = Levels.BossBandits3;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives3;
             BossLives = Levels.BossLives3;
             Band_var = Levels.BanditsVar1;
@@ -721,7 +719,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites2;
             Bandits = Levels.Bandits2;
             BossBandits = Levels.BossBandits2;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives2;
             BossLives = Levels.BossLives2;
             Band_var = Levels.BanditsVar1;
@@ -766,7 +764,7 @@ namespace GunSlinger
             BossLevelBandites = Levels.BossLevelBandites1;
             Bandits = Levels.Bandits1;
             BossBandits = Levels.BossBandits1;
-            boss = new Boss(new Vector3((float)BossBandits[0, 2], 0f, (float)BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
+            boss = new Boss(new Vector3(BossBandits[0, 2], 0f, BossBandits[0, 3]), BossBandits[0, 4], BossBandits[0, 5]);
             boss.bossLives = Levels.BossLives1;
             BossLives = Levels.BossLives1;
             Band_var = Levels.BanditsVar1;

@@ -876,15 +876,15 @@ namespace GunSlinger
                 cameraRotation -= currentGamePadState.ThumbSticks.Right.X * TargetSpeed;
 
                 if (currentGamePadState.DPad.Right == ButtonState.Pressed)
-                    cameraRotation -= (float)0.01f;
+                    cameraRotation -= 0.01f;
                 if (currentGamePadState.DPad.Left == ButtonState.Pressed)
-                    cameraRotation += (float)0.01f;
+                    cameraRotation += 0.01f;
                 // cameraRotationZ is kept roughly between 0 and 0.4 only by these guards. One step
                 // can overshoot a limit by up to the step size.
                 if (currentGamePadState.DPad.Up == ButtonState.Pressed && cameraRotationZ < 0.4f)
-                    cameraRotationZ += (float)0.005f;
+                    cameraRotationZ += 0.005f;
                 if (currentGamePadState.DPad.Down == ButtonState.Pressed && cameraRotationZ > 0)
-                    cameraRotationZ -= (float)0.005f;
+                    cameraRotationZ -= 0.005f;
 
                 if (currentGamePadState.Triggers.Left > 0.4)
                 {
@@ -915,31 +915,31 @@ namespace GunSlinger
 
                 keys = Keyboard.GetState();
                 if (keys.IsKeyDown(Keys.Right))
-                    cameraRotation -= (float)0.1f;
+                    cameraRotation -= 0.1f;
                 if (keys.IsKeyDown(Keys.Left))
-                    cameraRotation += (float)0.1f;
+                    cameraRotation += 0.1f;
                 if (keys.IsKeyDown(Keys.A))
-                    cameraRotation += (float)0.01f;
+                    cameraRotation += 0.01f;
                 if (keys.IsKeyDown(Keys.D))
-                    cameraRotation -= (float)0.01f;
+                    cameraRotation -= 0.01f;
                 if (keys.IsKeyDown(Keys.Up) && cameraRotationZ < 0.4f)
-                    cameraRotationZ += (float)0.03f;
+                    cameraRotationZ += 0.03f;
                 if (keys.IsKeyDown(Keys.Down) && cameraRotationZ > 0)
-                    cameraRotationZ -= (float)0.03f;
+                    cameraRotationZ -= 0.03f;
                 if (keys.IsKeyDown(Keys.P))
-                    cameraRotation -= (float)0.0f;
+                    cameraRotation -= 0.0f;
 
                 if (currentGamePadState.ThumbSticks.Right.Y > 0.1f)
                 {
                     if (InvertYOn == false)
                     {
                         if (cameraRotationZ < 0.4f)
-                            cameraRotationZ += (float)0.01f;
+                            cameraRotationZ += 0.01f;
                     }
                     else
                     {
                         if (cameraRotationZ > 0)
-                            cameraRotationZ -= (float)0.01f;
+                            cameraRotationZ -= 0.01f;
                     }
                 }
                 if (currentGamePadState.ThumbSticks.Right.Y < -0.1f)
@@ -947,12 +947,12 @@ namespace GunSlinger
                     if (InvertYOn == false)
                     {
                         if (cameraRotationZ > 0)
-                            cameraRotationZ -= (float)0.01f;
+                            cameraRotationZ -= 0.01f;
                     }
                     else
                     {
                         if (cameraRotationZ < 0.4f)
-                            cameraRotationZ += (float)0.01f;
+                            cameraRotationZ += 0.01f;
                     }
                 }
             }
@@ -969,10 +969,10 @@ namespace GunSlinger
             }
 
             // cameraDistance is kept between 2 and 5.
-            if (cameraDistance > (float)5)
-                cameraDistance = (float)5;
-            else if (cameraDistance < (float)2)
-                cameraDistance = (float)2;
+            if (cameraDistance > 5)
+                cameraDistance = 5;
+            else if (cameraDistance < 2)
+                cameraDistance = 2;
 
             if (cameraArc > 0.62831855f)
                 cameraArc = 0.62831855f;

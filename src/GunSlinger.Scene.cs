@@ -172,17 +172,17 @@ namespace GunSlinger
                 {
                     // A piece is drawn when the player stands inside its road box. Columns 7 to 10
                     // list neighbouring pieces to draw as well, and -1 means none.
-                    if ((double)this.Scene[j, 0] > 0.0 && CheckIfPlayerOnScene2(j))
+                    if (Scene[j, 0] > 0 && CheckIfPlayerOnScene2(j))
                     {
                         arr[j] =  true;
-                        if ((double)this.Scene[j, 7] > -1.0)
-                            arr[(int)this.Scene[j, 7]] = true;
-                        if ((double)this.Scene[j, 8] > -1.0)
-                            arr[(int)this.Scene[j, 8]] = true;
-                        if ((double)this.Scene[j, 9] > -1.0)
-                            arr[(int)this.Scene[j, 9]] = true;
-                        if ((double)this.Scene[j, 10] > -1.0)
-                            arr[(int)this.Scene[j, 10]] = true;
+                        if (Scene[j, 7] > -1)
+                            arr[(int)Scene[j, 7]] = true;
+                        if (Scene[j, 8] > -1)
+                            arr[(int)Scene[j, 8]] = true;
+                        if (Scene[j, 9] > -1)
+                            arr[(int)Scene[j, 9]] = true;
+                        if (Scene[j, 10] > -1)
+                            arr[(int)Scene[j, 10]] = true;
                        
                     }
                 }

@@ -82,34 +82,34 @@ namespace GunSlinger
                     switch (def)
                     {
                         case 0:
-                            spriteBatch.Draw(StatNum0, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum0, new Vector2(left, top), Color.White);
                             break;
                         case 1:
-                            spriteBatch.Draw(StatNum1, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum1, new Vector2(left, top), Color.White);
                             break;
                         case 2:
-                            spriteBatch.Draw(StatNum2, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum2, new Vector2(left, top), Color.White);
                             break;
                         case 3:
-                            spriteBatch.Draw(StatNum3, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum3, new Vector2(left, top), Color.White);
                             break;
                         case 4:
-                            spriteBatch.Draw(StatNum4, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum4, new Vector2(left, top), Color.White);
                             break;
                         case 5:
-                            spriteBatch.Draw(StatNum5, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum5, new Vector2(left, top), Color.White);
                             break;
                         case 6:
-                            spriteBatch.Draw(StatNum6, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum6, new Vector2(left, top), Color.White);
                             break;
                         case 7:
-                            spriteBatch.Draw(StatNum7, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum7, new Vector2(left, top), Color.White);
                             break;
                         case 8:
-                            spriteBatch.Draw(StatNum8, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum8, new Vector2(left, top), Color.White);
                             break;
                         case 9:
-                            spriteBatch.Draw(StatNum9, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum9, new Vector2(left, top), Color.White);
                             break;
                     }
                 }
@@ -153,34 +153,34 @@ namespace GunSlinger
                     switch (def)
                     {
                         case 0:
-                            spriteBatch.Draw(StatNum0, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum0, new Vector2(left, top), Color.White);
                             break;
                         case 1:
-                            spriteBatch.Draw(StatNum1, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum1, new Vector2(left, top), Color.White);
                             break;
                         case 2:
-                            spriteBatch.Draw(StatNum2, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum2, new Vector2(left, top), Color.White);
                             break;
                         case 3:
-                            spriteBatch.Draw(StatNum3, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum3, new Vector2(left, top), Color.White);
                             break;
                         case 4:
-                            spriteBatch.Draw(StatNum4, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum4, new Vector2(left, top), Color.White);
                             break;
                         case 5:
-                            spriteBatch.Draw(StatNum5, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum5, new Vector2(left, top), Color.White);
                             break;
                         case 6:
-                            spriteBatch.Draw(StatNum6, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum6, new Vector2(left, top), Color.White);
                             break;
                         case 7:
-                            spriteBatch.Draw(StatNum7, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum7, new Vector2(left, top), Color.White);
                             break;
                         case 8:
-                            spriteBatch.Draw(StatNum8, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum8, new Vector2(left, top), Color.White);
                             break;
                         case 9:
-                            spriteBatch.Draw(StatNum9, new Vector2((float)left, (float)top), Color.White);
+                            spriteBatch.Draw(StatNum9, new Vector2(left, top), Color.White);
                             break;
                     }
                 }
@@ -198,28 +198,28 @@ namespace GunSlinger
             int left = 864;
             if (Num1 > 0)
             {
-                spriteBatch.Draw(GetStatNum(Num1), new Vector2((float)left, (float)top), Color.White);
+                spriteBatch.Draw(GetStatNum(Num1), new Vector2(left, top), Color.White);
                 left += GetSizeNum(Num1);
             }     
             // Each digit is drawn if it or any earlier digit is nonzero. This keeps inner zeros,
             // so 1,0,5 still shows 105.
             if (Num2 > 0 || Num1 > 0)
             {    
-                spriteBatch.Draw(GetStatNum(Num2), new Vector2((float)left, (float)top), Color.White);  
+                spriteBatch.Draw(GetStatNum(Num2), new Vector2(left, top), Color.White);  
                 left += GetSizeNum(Num2);  
             }  
             if (Num3 > 0 || Num2 > 0 || Num1 > 0)
             {           
-                spriteBatch.Draw(GetStatNum(Num3), new Vector2((float)left, (float)top), Color.White);  
+                spriteBatch.Draw(GetStatNum(Num3), new Vector2(left, top), Color.White);  
                 left += GetSizeNum(Num3);  
             }                      
-            spriteBatch.Draw(GetStatNum(Num4), new Vector2((float)left, (float)top), Color.White);  
+            spriteBatch.Draw(GetStatNum(Num4), new Vector2(left, top), Color.White);  
             left += GetSizeNum(Num4);              
-            spriteBatch.Draw(LetDot, new Vector2((float)left, (float)top), Color.White);
+            spriteBatch.Draw(LetDot, new Vector2(left, top), Color.White);
             left += 6;            
-            spriteBatch.Draw(GetStatNum(Num5), new Vector2((float)left, (float)top), Color.White);
+            spriteBatch.Draw(GetStatNum(Num5), new Vector2(left, top), Color.White);
             left += GetSizeNum(Num5);              
-            spriteBatch.Draw(GetStatNum(Num6), new Vector2((float)left, (float)top), Color.White);     
+            spriteBatch.Draw(GetStatNum(Num6), new Vector2(left, top), Color.White);     
         }       
         
         /// <summary>
@@ -245,26 +245,26 @@ namespace GunSlinger
 
             if (Num1 > 0)
             {        
-                spriteBatch.Draw(GetStatNum(Num1), new Vector2((float)left, (float)top), Color.White);  
+                spriteBatch.Draw(GetStatNum(Num1), new Vector2(left, top), Color.White);  
             }      
             left += 13;      
             if (Num2 > 0)
             {           
-                spriteBatch.Draw(GetStatNum(Num2), new Vector2((float)left, (float)top), Color.White);  
+                spriteBatch.Draw(GetStatNum(Num2), new Vector2(left, top), Color.White);  
             }      
             left += 13;        
             if (Num3 > 0)
             {           
-                spriteBatch.Draw(GetStatNum(Num3), new Vector2((float)left, (float)top), Color.White);  
+                spriteBatch.Draw(GetStatNum(Num3), new Vector2(left, top), Color.White);  
             }        
             left += 13;        
-            spriteBatch.Draw(GetStatNum(Num4), new Vector2((float)left, (float)top), Color.White);  
+            spriteBatch.Draw(GetStatNum(Num4), new Vector2(left, top), Color.White);  
             left += 13;              
-            spriteBatch.Draw(LetDot, new Vector2((float)left, (float)top), Color.White);
+            spriteBatch.Draw(LetDot, new Vector2(left, top), Color.White);
             left += 13;            
-            spriteBatch.Draw(GetStatNum(Num5), new Vector2((float)left, (float)top), Color.White);
+            spriteBatch.Draw(GetStatNum(Num5), new Vector2(left, top), Color.White);
             left += 13;              
-            spriteBatch.Draw(GetStatNum(Num6), new Vector2((float)left, (float)top), Color.White);     
+            spriteBatch.Draw(GetStatNum(Num6), new Vector2(left, top), Color.White);     
         } 
         /// <summary>
         /// Splits NumF into decimal digits and draws them at the given row top. In whole mode the
@@ -290,7 +290,7 @@ namespace GunSlinger
                     // The digits are taken from most significant to least. For example, 12345
                     // gives 0,1,2,3,4,5. Values of 1,000,000 or more make this first digit exceed
                     // 9, and in whole mode no image exists for that.
-                    Num6 = (int)(Num10 / 100000);
+                    Num6 = Num10 / 100000;
                     Num5 = (Num10 - Num6 * 100000) / 10000;
                     Num4 = (Num10 - Num6 * 100000 - Num5 * 10000) / 1000;
                     Num3 = (Num10 - Num6 * 100000 - Num5 * 10000 - Num4 * 1000) / 100;
@@ -302,8 +302,8 @@ namespace GunSlinger
                 {
                     // Dropping the last digit leaves two decimals. For example, NumF = 123456
                     // gives 12345, whose digits 0,1,2,3,4,5 are drawn as 123.45.
-                    Num10 = (int)(NumF / 10);
-                    Num4 = (int)(Num10 / 100000);
+                    Num10 = NumF / 10;
+                    Num4 = Num10 / 100000;
                     Num3 = (Num10 - Num4 * 100000) / 10000;
                     Num2 = (Num10 - Num4 * 100000 - Num3 * 10000) / 1000;
                     Num1end = (Num10 - Num4 * 100000 - Num3 * 10000 - Num2 * 1000) / 100;
@@ -439,18 +439,18 @@ namespace GunSlinger
                 texLetter = GetLetter(position[k]);
                 if (texLetter != null)
                 {
-                    spriteBatch.Draw(texLetter, new Vector2((float)(posX + k * offset), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(posX + k * offset, 246 + row * 38), Color.White);
                 }
                 j = k;
             }
-            spriteBatch.Draw(LetDot, new Vector2((float)(posX + j * offset + 15), (float)(246 + row * 38)), Color.White);
+            spriteBatch.Draw(LetDot, new Vector2(posX + j * offset + 15, 246 + row * 38), Color.White);
             fname_Length = num1.Length;
             for (int l = 0; l < fname_Length; l++)
             {
                 texLetter = GetLetter(num1[l]);
                 if (texLetter != null)
                 {
-                    spriteBatch.Draw(texLetter, new Vector2((float)(326 + l * offset), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(326 + l * offset, 246 + row * 38), Color.White);
                 }
                 j = l;
             }
@@ -476,7 +476,7 @@ namespace GunSlinger
             int numDot = (constScorPos - CurrentPos) / (offset * 2);
             for (i = 0; i < numDot; i++)
             {
-                spriteBatch.Draw(LetDot, new Vector2((float)(CurrentPos + 2*offset + 2 * i * offset), (float)(246 + row * 38)), Color.White);
+                spriteBatch.Draw(LetDot, new Vector2(CurrentPos + 2*offset + 2 * i * offset, 246 + row * 38), Color.White);
             }
             // On tab 0 the score is printed as a plain integer, right-aligned to end at x = 976.
             if (ScoresRow1 == 0)
@@ -487,7 +487,7 @@ namespace GunSlinger
                     texLetter = GetLetter(num2[m]);
                     if (texLetter != null)
                     {
-                        spriteBatch.Draw(texLetter, new Vector2((float)(posX + m * offset), (float)(246 + row * 38)), Color.White);
+                        spriteBatch.Draw(texLetter, new Vector2(posX + m * offset, 246 + row * 38), Color.White);
                     }
                 }
             }
@@ -502,7 +502,7 @@ namespace GunSlinger
                     texLetter = GetLetter(num2[n]);
                     if (texLetter != null)
                     {
-                        spriteBatch.Draw(texLetter, new Vector2((float)(posX + n * offset), (float)(246 + row * 38)), Color.White);
+                        spriteBatch.Draw(texLetter, new Vector2(posX + n * offset, 246 + row * 38), Color.White);
                     }
                     j = n;
                 }
@@ -512,13 +512,13 @@ namespace GunSlinger
                 if (fname_Length > 2)
                 {
                     j++;
-                    spriteBatch.Draw(LetDot, new Vector2((float)(posX + j * offset - 3), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(LetDot, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                     j++;
                     texLetter = GetLetter(num2[j - 1]);
-                    spriteBatch.Draw(texLetter, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     j++;
                     texLetter = GetLetter(num2[j - 1]);
-                    spriteBatch.Draw(texLetter, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     return;
                 }
                 // A two-character score gets a leading zero. For example, "45" shows as 0.45. posX
@@ -527,29 +527,29 @@ namespace GunSlinger
                 {
                     posX -= offset;
                     j = 0;
-                    spriteBatch.Draw(StatNum0, new Vector2((float)(posX + j * offset - 3), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(StatNum0, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                     j = 1;
-                    spriteBatch.Draw(LetDot, new Vector2((float)(posX + j * offset - 3), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(LetDot, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                     j++;
                     texLetter = GetLetter(num2[0]);
-                    spriteBatch.Draw(texLetter, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     j++;
                     texLetter = GetLetter(num2[1]);
-                    spriteBatch.Draw(texLetter, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                    spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     return;
                 }
                 // A one-character score is padded to 0.0x. For example, "7" shows as 0.07. posX
                 // moves back two steps for the two added glyphs.
                 posX -= offset * 2;
                 j = 0;
-                spriteBatch.Draw(StatNum0, new Vector2((float)(posX + j * offset - 3), (float)(246 + row * 38)), Color.White);
+                spriteBatch.Draw(StatNum0, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                 j = 1;
-                spriteBatch.Draw(LetDot, new Vector2((float)(posX + j * offset - 3), (float)(246 + row * 38)), Color.White);
+                spriteBatch.Draw(LetDot, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                 j++;
-                spriteBatch.Draw(StatNum0, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                spriteBatch.Draw(StatNum0, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                 j++;
                 texLetter = GetLetter(num2[0]);
-                spriteBatch.Draw(texLetter, new Vector2((float)(posX + j * offset - 10), (float)(246 + row * 38)), Color.White);
+                spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
             }
         }
         /// <summary>

@@ -1325,7 +1325,7 @@ namespace GunSlinger
 
         protected override void Draw(GameTime gameTime)
         {
-            TimeInGame1 = TimeInGame1 + (int)gameTime.ElapsedGameTime.Milliseconds;
+            TimeInGame1 = TimeInGame1 + gameTime.ElapsedGameTime.Milliseconds;
             GraphicsDevice.Clear(new Color(95, 189, 253));
             // DisplayMode gives the monitor size, not the back buffer size. The overlays below use
             // fixed coordinates for a 1280-wide layout.
@@ -1439,10 +1439,10 @@ namespace GunSlinger
             // FastestKill is taken in milliseconds and shown as SS.hh. For example, 12345 gives
             // the digits 1, 2, 3 and 4 as "12.34". Times of 100 seconds or more are not shown
             // correctly.
-            int InSecond = (int)Statistic.FastestKill / 10000;
-            int InNumber2 = (int)(Statistic.FastestKill - InSecond * 10000) / 1000;
-            int InNumber3 = (int)(Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000) / 100;
-            int InNumber4 = (int)(Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000 - InNumber3 * 100) / 10;
+            int InSecond = Statistic.FastestKill / 10000;
+            int InNumber2 = (Statistic.FastestKill - InSecond * 10000) / 1000;
+            int InNumber3 = (Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000) / 100;
+            int InNumber4 = (Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000 - InNumber3 * 100) / 10;
 
             float widthBit;
             if (TimeToShowCongrat > 20)
