@@ -43,11 +43,11 @@ namespace GunSlinger
 
         // Angle of camera in vertical plane
         Quaternion cameraRotationQ = Quaternion.Identity;
-        float cameraArc = (float)Math.PI / 10.0f;
+        float cameraArc = CameraDefaultArc;
         // Angle of camera in horizontal plane
-        float cameraRotation = (float)Math.PI;
+        float cameraRotation = CameraDefaultRotation;
         // Distance of camera to turret
-        float cameraDistance = 2.5f;
+        float cameraDistance = CameraDefaultDistance;
 
 
 
@@ -237,7 +237,7 @@ namespace GunSlinger
 
             int LengthData = mScores.getFullListSize(Filtr);
 
-            TopScoreEntry[] arrPage = new TopScoreEntry[25];
+            TopScoreEntry[] arrPage = new TopScoreEntry[Global.MaxTopCount];
 
             mScores.fillPageFromFullList(Filtr, 0, arrPage);
             int ll = 0;
@@ -261,7 +261,7 @@ namespace GunSlinger
                     }
 
                     if (jj == GamerTag)
-                        if (ll < 10)
+                        if (ll < Global.MaxTopPersonal)
                         {
                             arrScore[ll] = arrPage[j].Score;
                             if (arrScore[ll] < ScoreMin)
@@ -283,15 +283,15 @@ namespace GunSlinger
                 if (Filtr == 3)
                     pl = 9999999 - Statistic.FastestKill30;
 
-                if ((ll < 10) )
+                if ((ll < Global.MaxTopPersonal) )
                 {
                     bool flag;
                     int ii1 = -1;
-                    for (int ii2 = 0; ii2 < 10; ii2++)
+                    for (int ii2 = 0; ii2 < Global.MaxTopPersonal; ii2++)
                     {
                         flag = true;
 
-                        for (int p = 0; p < 10; p++)
+                        for (int p = 0; p < Global.MaxTopPersonal; p++)
                         {
                             if (arrInd[p] == ii2)
                             {
@@ -318,7 +318,7 @@ namespace GunSlinger
                 {
                     if (pl > ScoreMin)
                     { 
-                        for (int m = 0; m < 10; m++)
+                        for (int m = 0; m < Global.MaxTopPersonal; m++)
                         {
                             if (arrScore[m] == ScoreMin)
                             {
@@ -461,7 +461,7 @@ namespace GunSlinger
 
 
                 // Holds the entries of the leaderboard we want to display.
-                TopScoreEntry[] arrPage = new TopScoreEntry[25];
+                TopScoreEntry[] arrPage = new TopScoreEntry[Global.MaxTopCount];
                 mScores.fillPageFromFullList(gametypeFilter, 0, arrPage);
                 for (int i = 0; i < Length; i++)
                 {
@@ -505,16 +505,16 @@ namespace GunSlinger
                 int Length3 = mScores.getFullListSize(2);
                 int Length4 = mScores.getFullListSize(3);
 
-                TopScoreEntry[] arrPage1 = new TopScoreEntry[25];
+                TopScoreEntry[] arrPage1 = new TopScoreEntry[Global.MaxTopCount];
                 mScores.fillPageFromFullList(0, 0, arrPage1);
 
-                TopScoreEntry[] arrPage2 = new TopScoreEntry[25];
+                TopScoreEntry[] arrPage2 = new TopScoreEntry[Global.MaxTopCount];
                 mScores.fillPageFromFullList(1, 0, arrPage2);
 
-                TopScoreEntry[] arrPage3 = new TopScoreEntry[25];
+                TopScoreEntry[] arrPage3 = new TopScoreEntry[Global.MaxTopCount];
                 mScores.fillPageFromFullList(2, 0, arrPage3);
 
-                TopScoreEntry[] arrPage4 = new TopScoreEntry[25];
+                TopScoreEntry[] arrPage4 = new TopScoreEntry[Global.MaxTopCount];
                 mScores.fillPageFromFullList(3, 0, arrPage4);
 
 

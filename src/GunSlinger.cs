@@ -514,10 +514,10 @@ namespace GunSlinger {
             // components; without this the sync manager never gets updated by the game loop.
             Components.Add(mSyncManager);
 
-            // The score container is built with the arguments 4 and 25. AddEntry writes to four
-            // game types (Local, Local_LowLife, Network, Network_LowLife), which fits the first
-            // argument being a list count.
-            mScores = new TopScoreListContainer(4, 25);
+            // The score container is built with the arguments 4 and Global.MaxTopCount. AddEntry
+            // writes to four game types (Local, Local_LowLife, Network, Network_LowLife), which
+            // fits the first argument being a list count.
+            mScores = new TopScoreListContainer(4, Global.MaxTopCount);
         }
 
         /// <summary>
