@@ -371,10 +371,7 @@ namespace GunSlinger
 
         private bool CheckIfHidden()
         {
-            bool c = false;
-            if (PosY <= HiddenY)
-                c = true;
-            return c;
+            return PosY <= HiddenY;
         }
 
         public string GetStatus()
@@ -384,10 +381,7 @@ namespace GunSlinger
 
         private bool CheckIfOpen()
         {
-            bool c = false;
-            if (PosY >= OpenY)
-                c = true;
-            return c;
+            return PosY >= OpenY;
         }
 
         private void CheckStatus_Standing()

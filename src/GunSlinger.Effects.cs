@@ -321,8 +321,7 @@ namespace GunSlinger
             // NaN.
             v = v + v * Dist.Length() / v.Length();
             Vector2 ret = pos + v;
-            Vector3 ret1 = new Vector3(ret.X, a1.Y, ret.Y);
-            return ret1;
+            return new Vector3(ret.X, a1.Y, ret.Y);
         }
 
         /// <summary>
@@ -567,11 +566,8 @@ namespace GunSlinger
             {
                 float xpos2, zpos2;
 
-                float dY = 0.0f;
-                float dX = 0.0f;
-
-                dY = 1.14f;
-                dX = 0.52f;
+                float dY = 1.14f;
+                float dX = 0.52f;
 
                 // A negative Y marks positions not yet set, so the three rows are placed once, on
                 // the first frame. They are offset along Z or X depending on Direction so they

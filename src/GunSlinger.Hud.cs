@@ -253,9 +253,7 @@ namespace GunSlinger
 
         int Calc_LevelPerc()
         {
-            int Perc = (BanditsKilled*100) / BanditsAll;
-
-            return Perc;
+            return (BanditsKilled*100) / BanditsAll;
         }
 
         void Draw_LevelBar(int BarHeight)

@@ -474,8 +474,7 @@ namespace GunSlinger
         /// </summary>
         private int GetCoord(float Min, float Pos)
         {
-            int result = (((int)Pos - (int)Min) / (int)SquereSize); 
-            return result;
+            return ((int)Pos - (int)Min) / (int)SquereSize;
         }
         /// <summary>
         /// Builds the boss-level bandits from BossBandits with the same six-column layout, but with

@@ -774,12 +774,8 @@ namespace GunSlinger
             Color BossColor = new Color(204, 00, 00); // cc0000
             Vector3 BossColorVector = BossColor.ToVector3();
 
-            float scaleb = 0;
-            float scalel = 0;
-
-
-            scaleb = 1.14f;
-            scalel = .52f;
+            float scaleb = 1.14f;
+            float scalel = .52f;
 
             // Draw Trouble Score Screen
             // Set the BlendState & Rasterizer states like in SpriteBatch

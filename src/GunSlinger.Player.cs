@@ -667,7 +667,6 @@ namespace GunSlinger
             TestCubeSizeY = TargetHeight;
             TestCubeY = Y;
 
-            bool hit;
             // Only the camera's yaw and arc set the aim direction. Y is flattened, so the ray runs
             // horizontally at the box's mid-height and only the X/Z aim is checked here.
             Vector3 vector32 = new Vector3(0, cameraDistance, cameraDistance);
@@ -705,11 +704,7 @@ namespace GunSlinger
                 check_for_Adjust_target(vec2, bulletRay, dir);
             }
 
-            if (TestHit)
-                hit = true;
-            else
-                hit = false;
-            return hit;
+            return TestHit;
         }
 
         /// <summary>
@@ -783,20 +778,12 @@ namespace GunSlinger
 
         private int getTimeToWait()
         {
-            int q;
-
-            q = rand.Next(200);
-
-            return q;
+            return rand.Next(200);
         }
 
         private int getRandCoord(int Min, int Max)
         {
-            int q;
-
-            q = rand.Next(Min, Max);
-
-            return q;
+            return rand.Next(Min, Max);
         }
 
         /// <summary>

@@ -247,7 +247,6 @@ namespace GunSlinger
 
                 for (j = 0; j < LengthData; j++)
                 {
-                    ind = -1;
                     ind = arrPage[j].Gamertag.IndexOf('&');
                     if ( ind > 0 )
                     {
@@ -366,7 +365,6 @@ namespace GunSlinger
                     FileAction fileAction1 = null;
 
                    // Temp variables for use in lambdas below.
-                    string ss;
                     int i=0, strLength, ind;
 
                    string GamerTag = "";
@@ -388,7 +386,6 @@ namespace GunSlinger
                                    PlayerScore = Convert.ToInt32(reader.ReadLine());
 
                                    ind = GamerTag.IndexOf('&');
-                                   ss = GamerTag.Substring(0, Math.Max(ind, 0));
                                    strLength = ind; 
 
                                    if (PlayerScore > 0 & strLength > 0)
@@ -465,8 +462,7 @@ namespace GunSlinger
                 mScores.fillPageFromFullList(gametypeFilter, 0, arrPage);
                 for (int i = 0; i < Length; i++)
                 {
-                    int ind = -1;
-                    ind = arrPage[i].Gamertag.IndexOf('&');
+                    int ind = arrPage[i].Gamertag.IndexOf('&');
                     if (ind < 0)
                     {
                         ind = arrPage[i].Gamertag.Length;
@@ -494,10 +490,6 @@ namespace GunSlinger
 
         void Save()
         {
-                    FileAction fileAction1 = null;
-                    FileAction fileAction2 = null;
-                    FileAction fileAction3 = null;
-                    FileAction fileAction4 = null;
                    // Temp variables for use in lambdas below.
 
                 int Length1 = mScores.getFullListSize(0);
@@ -524,7 +516,7 @@ namespace GunSlinger
                             {
                                 // Save our game settings here, asynchronously.
 
-                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_score, fileAction1 = (Stream stream) =>
+                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_score, (Stream stream) =>
                                 {
                                     using (StreamWriter writer = new StreamWriter(stream))
                                     {
@@ -544,7 +536,7 @@ namespace GunSlinger
                             {
                                 // Save our game settings here, asynchronously.
 
-                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast1, fileAction2 = (Stream stream) =>
+                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast1, (Stream stream) =>
                                 {
                                     using (StreamWriter writer = new StreamWriter(stream))
                                     {
@@ -564,7 +556,7 @@ namespace GunSlinger
                             {
                                 // Save our game settings here, asynchronously.
 
-                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast2, fileAction3 = (Stream stream) =>
+                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast2, (Stream stream) =>
                                 {
                                     using (StreamWriter writer = new StreamWriter(stream))
                                     {
@@ -585,7 +577,7 @@ namespace GunSlinger
                             {
                                 // Save our game settings here, asynchronously.
 
-                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast3, fileAction4 = (Stream stream) =>
+                                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_fast3, (Stream stream) =>
                                 {
                                     using (StreamWriter writer = new StreamWriter(stream))
                                     {

@@ -722,10 +722,7 @@ namespace GunSlinger
             }
             if (bm.AnimationType == 2)
             {
-                TimeSpan spanTime, durationTime;
-                durationTime = bm.animationPlayer.CurrentClip.Duration;
-                double  dur1;
-                dur1 = durationTime.TotalMilliseconds;
+                TimeSpan spanTime;
                 spanTime = bm.animationPlayer.CurrentTime;
                 if (spanTime.TotalMilliseconds >= 1200)
                 {
