@@ -108,7 +108,7 @@ namespace GunSlinger
                 // Each level table row holds six values: type, side, X, Z and two values passed on
                 // as a Vector2, so a 42-element Bandits table gives 7 rows.
                 int rows = Bandits.Length / 6;
-                int x, z;
+                int side, banditType;
                 float WayStep = 0f;
                 float WayDist = 0f;
                 float varMinCh = 0f;
@@ -123,9 +123,9 @@ namespace GunSlinger
 
                 for (int i = 0; i < rows; i++)
                 {
-                    z = (int)Bandits[i, 0];
-                    x = (int)Bandits[i, 1];
-                    if (z == 1) // check Bandit Type
+                    banditType = (int)Bandits[i, 0];
+                    side = (int)Bandits[i, 1];
+                    if (banditType == 1) // check Bandit Type
                     {                        
                         varMinSh = Band_var[0, 0];
                         varMaxSh = Band_var[0, 1];
@@ -144,7 +144,7 @@ namespace GunSlinger
                         // Side 1 and 2 move along Z and keep the kill point at the hiding Z; sides
                         // 3 and 4 move along X and shift the kill X by a fixed offset, so the kill
                         // point that places a bandit on the grid differs from the hiding spot.
-                        switch (x) // check Bandit Type
+                        switch (side) // check Bandit side
                         {
                             case 1:
                                 varSidX = Bandits[i, 2];
@@ -171,7 +171,7 @@ namespace GunSlinger
 
                     // Type 3 uses a fixed side step from Band_var[1, 2] instead of the scaled step
                     // used for type 1.
-                    if (z == 3)
+                    if (banditType == 3)
                     {
                         HideX = Bandits[i, 2];
                         HideZ = Bandits[i, 3];
@@ -180,7 +180,7 @@ namespace GunSlinger
                         KillX = Bandits[i, 2];
                         KillZ = Bandits[i, 3];
                         varMinCh = Band_var[1, 3];
-                        switch (x) // check Bandit Type
+                        switch (side) // check Bandit side
                         {
                             case 1:
                                 varSidX = Bandits[i, 2];
@@ -483,7 +483,7 @@ namespace GunSlinger
         private void Load_BossLevel_Bandits()
         {
             int rows = BossBandits.Length / 6;
-                int x, z;
+                int side, banditType;
                 float WayStep = 0f;
                 float WayDist = 0f;
                 float varMinCh = 0f;
@@ -499,9 +499,9 @@ namespace GunSlinger
                 // The loop starts at row 1, so row 0 of BossBandits never becomes a bandit.
                 for (int i = 1; i < rows; i++)
                 {
-                    z = (int)BossBandits[i, 0];
-                    x = (int)BossBandits[i, 1];
-                    if (z == 1) // check Bandit Type
+                    banditType = (int)BossBandits[i, 0];
+                    side = (int)BossBandits[i, 1];
+                    if (banditType == 1) // check Bandit Type
                     {                        
                         varMinSh = Band_var[0, 0];
                         varMaxSh = Band_var[0, 1];
@@ -514,7 +514,7 @@ namespace GunSlinger
                         WayStep = Band_var[0, 5];
                         WayStep = (varMaxSh - varMinSh) / WayDist * WayStep;
 
-                        switch (x) // check Bandit Type
+                        switch (side) // check Bandit side
                         {
                             case 1:
                                 varSidX = BossBandits[i, 2];
@@ -539,7 +539,7 @@ namespace GunSlinger
                         }
                     }
 
-                    if (z == 3)
+                    if (banditType == 3)
                     {
                         HideX = BossBandits[i, 2];
                         HideZ = BossBandits[i, 3];
@@ -550,7 +550,7 @@ namespace GunSlinger
                         KillX = BossBandits[i, 2];
                         KillZ = BossBandits[i, 3];
                         varMinCh = Band_var[1, 3] + 1.5f;
-                        switch (x) // check Bandit Type
+                        switch (side) // check Bandit side
                         {
                             case 1:
                                 varSidX = BossBandits[i, 2];
