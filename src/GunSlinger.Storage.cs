@@ -229,9 +229,9 @@ namespace GunSlinger
             int[] arrInd = new int[11];
             int ind = 0;
             int j = 0;
-            int pl=0;
-            string jj;
-            string ss;
+            int score=0;
+            string name;
+            string slotText;
             
             int ScoreMin = 999999999;
 
@@ -240,7 +240,7 @@ namespace GunSlinger
             TopScoreEntry[] arrPage = new TopScoreEntry[Global.MaxTopCount];
 
             mScores.fillPageFromFullList(Filtr, 0, arrPage);
-            int ll = 0;
+            int count = 0;
             for (ind = 0; ind < 11; ind++)
             { arrInd[ind] = -1; }
 
@@ -250,59 +250,59 @@ namespace GunSlinger
                     ind = arrPage[j].Gamertag.IndexOf('&');
                     if ( ind > 0 )
                     {
-                        jj = arrPage[j].Gamertag.Substring( 0, ind);
-                        ss = arrPage[j].Gamertag.Substring(ind + 1);
+                        name = arrPage[j].Gamertag.Substring( 0, ind);
+                        slotText = arrPage[j].Gamertag.Substring(ind + 1);
                     }
                     else
                     { 
-                        jj = arrPage[j].Gamertag; 
-                        ss = "0";
+                        name = arrPage[j].Gamertag; 
+                        slotText = "0";
                     }
 
-                    if (jj == GamerTag)
-                        if (ll < Global.MaxTopPersonal)
+                    if (name == GamerTag)
+                        if (count < Global.MaxTopPersonal)
                         {
-                            arrScore[ll] = arrPage[j].Score;
-                            if (arrScore[ll] < ScoreMin)
-                            { ScoreMin = arrScore[ll]; }
-                            arrInd[ll] = Convert.ToInt32(ss);
-                            ll++;
+                            arrScore[count] = arrPage[j].Score;
+                            if (arrScore[count] < ScoreMin)
+                            { ScoreMin = arrScore[count]; }
+                            arrInd[count] = Convert.ToInt32(slotText);
+                            count++;
                         }
 
                 }
 
 
-                pl = 0;
+                score = 0;
                 if ( Filtr == 0 )
-                    pl = PlayerScore;
+                    score = PlayerScore;
                 if (Filtr == 1)
-                    pl = 9999999 - Statistic.FastestKill;
+                    score = 9999999 - Statistic.FastestKill;
                 if (Filtr == 2)
-                    pl = 9999999 - Statistic.FastestKill10;
+                    score = 9999999 - Statistic.FastestKill10;
                 if (Filtr == 3)
-                    pl = 9999999 - Statistic.FastestKill30;
+                    score = 9999999 - Statistic.FastestKill30;
 
-                if ((ll < Global.MaxTopPersonal) )
+                if ((count < Global.MaxTopPersonal) )
                 {
-                    bool flag;
-                    int ii1 = -1;
-                    for (int ii2 = 0; ii2 < Global.MaxTopPersonal; ii2++)
+                    bool isFree;
+                    int freeSlot = -1;
+                    for (int slot = 0; slot < Global.MaxTopPersonal; slot++)
                     {
-                        flag = true;
+                        isFree = true;
 
                         for (int p = 0; p < Global.MaxTopPersonal; p++)
                         {
-                            if (arrInd[p] == ii2)
+                            if (arrInd[p] == slot)
                             {
-                                flag = false;
+                                isFree = false;
                                 break;
                             
                             }
                         }
 
-                        if (flag)
+                        if (isFree)
                         {
-                            ii1 = ii2; 
+                            freeSlot = slot; 
                             break;
                         }
 
@@ -310,18 +310,18 @@ namespace GunSlinger
 
                     }
 
-                    TopScoreEntry entryTopScores_1 = new TopScoreEntry(GamerTag + "&" + ii1.ToString(), pl);
+                    TopScoreEntry entryTopScores_1 = new TopScoreEntry(GamerTag + "&" + freeSlot.ToString(), score);
                     mScores.addEntry( Filtr, entryTopScores_1, mSyncManager);
                 }
                 else
                 {
-                    if (pl > ScoreMin)
+                    if (score > ScoreMin)
                     { 
                         for (int m = 0; m < Global.MaxTopPersonal; m++)
                         {
                             if (arrScore[m] == ScoreMin)
                             {
-                            TopScoreEntry entryTopScores_1 = new TopScoreEntry(GamerTag + "&" +  arrInd[m].ToString() , pl);
+                            TopScoreEntry entryTopScores_1 = new TopScoreEntry(GamerTag + "&" +  arrInd[m].ToString() , score);
                                     mScores.addEntry(Filtr, entryTopScores_1, mSyncManager);
                                 break;
                             }
