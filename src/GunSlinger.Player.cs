@@ -15,7 +15,7 @@ namespace GunSlinger
     {
         private void UpdateMovement(GameTime gameTime)
         {
-            Vector2 vector2 = currentGamePadState.ThumbSticks.Left;
+            Vector2 leftStick = currentGamePadState.ThumbSticks.Left;
             Vector3 vect = world.Forward;
             Vector3 translate = Vector3.Zero;
 
@@ -53,12 +53,12 @@ namespace GunSlinger
                 {
                     vect = Vector3.Transform(vect, Matrix.CreateRotationY(cameraRotation));
 
-                    Vector3 vector32 = new Vector3(0, cameraDistance, cameraDistance);
-                    vector32 = Vector3.Transform(vector32, Matrix.CreateRotationX(cameraArc));
-                    vector32 = Vector3.Transform(vector32, Matrix.CreateRotationY(cameraRotation));
-                    vector32 = Vector3.Transform(vector32, Matrix.CreateRotationZ(cameraRotationZ));
+                    Vector3 cameraOffset = new Vector3(0, cameraDistance, cameraDistance);
+                    cameraOffset = Vector3.Transform(cameraOffset, Matrix.CreateRotationX(cameraArc));
+                    cameraOffset = Vector3.Transform(cameraOffset, Matrix.CreateRotationY(cameraRotation));
+                    cameraOffset = Vector3.Transform(cameraOffset, Matrix.CreateRotationZ(cameraRotationZ));
 
-                    vect = -1 * vector32;
+                    vect = -1 * cameraOffset;
                     vect.Y = 0;
                     vect.Normalize();
 
@@ -92,9 +92,9 @@ namespace GunSlinger
                 selectedEntry_prev = 1;
             }
 
-            MouseState aaa = Mouse.GetState();
+            MouseState mouseState = Mouse.GetState();
 
-            if (aaa.LeftButton == ButtonState.Pressed && TimeBetweenShoot < 1 && !PlayerHidding && !IsReloading)
+            if (mouseState.LeftButton == ButtonState.Pressed && TimeBetweenShoot < 1 && !PlayerHidding && !IsReloading)
                 ShootPlayer();
 
             // Comparing with lastGamePadState makes this act once per press. Difficulty cycles 1,
@@ -187,13 +187,13 @@ namespace GunSlinger
             // The stick is handled after W and assigns translate again, so stick input replaces
             // keyboard walking in the same frame. Stick tilt under 0.2 is ignored. Movement speed
             // is 0.018 units per millisecond whatever the tilt.
-            if (vector2.Length() > 0.2f && !IsBossLevel)
+            if (leftStick.Length() > 0.2f && !IsBossLevel)
             {
-                vector2.Normalize();
+                leftStick.Normalize();
                 
-                vect.X = vector2.X;
+                vect.X = leftStick.X;
                 vect.Y = 0;
-                vect.Z = -vector2.Y;
+                vect.Z = -leftStick.Y;
 
                 vect = Vector3.Transform(vect, Matrix.CreateRotationY(cameraRotation));
                 vect.Normalize();
@@ -669,23 +669,23 @@ namespace GunSlinger
 
             // Only the camera's yaw and arc set the aim direction. Y is flattened, so the ray runs
             // horizontally at the box's mid-height and only the X/Z aim is checked here.
-            Vector3 vector32 = new Vector3(0, cameraDistance, cameraDistance);
-            vector32 = Vector3.Transform(vector32, Matrix.CreateRotationX(cameraArc));
-            vector32 = Vector3.Transform(vector32, Matrix.CreateRotationY(cameraRotation));
-            Vector3 vect = -1 * vector32;
+            Vector3 cameraOffset = new Vector3(0, cameraDistance, cameraDistance);
+            cameraOffset = Vector3.Transform(cameraOffset, Matrix.CreateRotationX(cameraArc));
+            cameraOffset = Vector3.Transform(cameraOffset, Matrix.CreateRotationY(cameraRotation));
+            Vector3 vect = -1 * cameraOffset;
             vect.Y = 0;
             vect.Normalize();
             Ray bulletRay = new Ray(new Vector3(world.Translation.X, Y + TargetHeight / 2, world.Translation.Z), vect);
 
-            Vector3[] vec2 = new Vector3[2];
+            Vector3[] boxCorners = new Vector3[2];
 
-            vec2[0] = new Vector3(X - TestCubeSizeX / 2, Y + TargetHeight / 2 - TestCubeSizeY / 2, Z - TestCubeSizeZ / 2);
-            vec2[1] = new Vector3(X + TestCubeSizeX / 2, Y + TargetHeight / 2 + TestCubeSizeY / 2, Z + TestCubeSizeZ / 2);
+            boxCorners[0] = new Vector3(X - TestCubeSizeX / 2, Y + TargetHeight / 2 - TestCubeSizeY / 2, Z - TestCubeSizeZ / 2);
+            boxCorners[1] = new Vector3(X + TestCubeSizeX / 2, Y + TargetHeight / 2 + TestCubeSizeY / 2, Z + TestCubeSizeZ / 2);
 
-            MaxY = vec2[1].Y;
+            MaxY = boxCorners[1].Y;
 
-            BoundingBox zBoxPlayer = BoundingBox.CreateFromPoints(vec2);
-            Nullable<float> result = bulletRay.Intersects(zBoxPlayer);
+            BoundingBox targetBox = BoundingBox.CreateFromPoints(boxCorners);
+            Nullable<float> result = bulletRay.Intersects(targetBox);
 
             TestHit = false;
             if (result != null)
@@ -699,9 +699,9 @@ namespace GunSlinger
             }
             else
             {
-                // Reached only on a horizontal miss. This passes vec2 itself, so the box corners
+                // Reached only on a horizontal miss. This passes boxCorners itself, so the corners
                 // are shifted in place from here on.
-                check_for_Adjust_target(vec2, bulletRay, dir);
+                check_for_Adjust_target(boxCorners, bulletRay, dir);
             }
 
             return TestHit;
@@ -737,8 +737,8 @@ namespace GunSlinger
                 bandPoints[1].Z = bandPoints[1].Z - 1f;
             }
             
-            BoundingBox zBoxPlayer = BoundingBox.CreateFromPoints(bandPoints);
-            Nullable<float> result = bulletRay.Intersects(zBoxPlayer);
+            BoundingBox targetBox = BoundingBox.CreateFromPoints(bandPoints);
+            Nullable<float> result = bulletRay.Intersects(targetBox);
             if (result != null)
             {
                 Update_CameraPosition(-0.03f);
@@ -766,8 +766,8 @@ namespace GunSlinger
                     bandPoints[0].Z = bandPoints[0].Z + 2f;
                     bandPoints[1].Z = bandPoints[1].Z + 2f;
                 }
-                zBoxPlayer = BoundingBox.CreateFromPoints(bandPoints);
-                result = bulletRay.Intersects(zBoxPlayer);
+                targetBox = BoundingBox.CreateFromPoints(bandPoints);
+                result = bulletRay.Intersects(targetBox);
                 if (result != null)
                 {
                     Update_CameraPosition(0.03f);
