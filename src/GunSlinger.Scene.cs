@@ -366,91 +366,91 @@ namespace GunSlinger
         private void DrawRevolver()
         {
             Vector3 modelPosition = world.Translation;
-            float z = 0f;
-            float qZ = 0;
-            float uval = cameraRotationZ;
+            float drop = 0f;
+            float tiltStep = 0;
+            float pitch = cameraRotationZ;
 
             // The reload motion is skipped while a shot is playing, so the recoil below wins when
             // both flags are set.
             if (IsReloading && !IsShoot)
             {
-                qZ = 0.02f;
+                tiltStep = 0.02f;
                 // The tilt and drop grow during the first half of the reload and shrink during the
                 // second half. For example, with DefaultTimeToReload at 20 and TimeToReload at 15,
-                // the elapsed time is 5, so uval is cameraRotationZ - 0.2 and z is 0.5.
+                // the elapsed time is 5, so pitch is cameraRotationZ - 0.2 and drop is 0.5.
                 if (TimeToReload > DefaultTimeToReload / 2)
                 {
                     // In the first half the offset is measured from the start of the reload. In
                     // the second half it is measured from the remaining time, so the gun returns
                     // along the same path.
-                    uval = cameraRotationZ - 2 * qZ * (DefaultTimeToReload - TimeToReload);
-                    z = (DefaultTimeToReload - TimeToReload) * 0.1f;
+                    pitch = cameraRotationZ - 2 * tiltStep * (DefaultTimeToReload - TimeToReload);
+                    drop = (DefaultTimeToReload - TimeToReload) * 0.1f;
                 }
                 else {
-                    uval = cameraRotationZ - 2 * qZ * (TimeToReload);
-                    z = TimeToReload * 0.1f;
+                    pitch = cameraRotationZ - 2 * tiltStep * (TimeToReload);
+                    drop = TimeToReload * 0.1f;
                 }
                 // These six cases override the formula for the first ticks of a reload. Each one
-                // is one step of 2 * qZ further than the formula gives, so for elapsed time k the
-                // tilt is 2 * qZ * (k + 1).
+                // is one step of 2 * tiltStep further than the formula gives, so for elapsed time k
+                // the tilt is 2 * tiltStep * (k + 1).
                 if (TimeToReload == DefaultTimeToReload)
                 {
-                    uval = cameraRotationZ - 2 * qZ;
+                    pitch = cameraRotationZ - 2 * tiltStep;
                 }
                 if (TimeToReload == DefaultTimeToReload - 1)
                 {
-                    uval = cameraRotationZ - 4 * qZ;
+                    pitch = cameraRotationZ - 4 * tiltStep;
                 }
                 if (TimeToReload == DefaultTimeToReload - 2)
                 {
-                    uval = cameraRotationZ - 6 * qZ;
+                    pitch = cameraRotationZ - 6 * tiltStep;
                 }
                 if (TimeToReload == DefaultTimeToReload - 3)
                 {
-                    uval = cameraRotationZ - 8 * qZ;
+                    pitch = cameraRotationZ - 8 * tiltStep;
                 }
                 if (TimeToReload == DefaultTimeToReload - 4)
                 {
-                    uval = cameraRotationZ - 10 * qZ;
+                    pitch = cameraRotationZ - 10 * tiltStep;
                 }
                 if (TimeToReload == DefaultTimeToReload - 5)
                 {
-                    uval = cameraRotationZ - 12 * qZ;
+                    pitch = cameraRotationZ - 12 * tiltStep;
                 }
 
             }
             // The recoil kicks up and settles as TimeToShoot counts down from 6 to 1. Outside that
-            // range qZ stays 0, so the gun shows no tilt.
+            // range tiltStep stays 0, so the gun shows no tilt.
             if (IsShoot)
             {
                 //Shoot effect
-                if (TimeToShoot == 6) { qZ = 0.01f; }
-                if (TimeToShoot == 5) { qZ = 0.02f; }
-                if (TimeToShoot == 4) { qZ = 0.03f; }
-                if (TimeToShoot == 3) { qZ = 0.03f; }
-                if (TimeToShoot == 2) { qZ = 0.02f; }
-                if (TimeToShoot == 1) { qZ = 0.01f; }
+                if (TimeToShoot == 6) { tiltStep = 0.01f; }
+                if (TimeToShoot == 5) { tiltStep = 0.02f; }
+                if (TimeToShoot == 4) { tiltStep = 0.03f; }
+                if (TimeToShoot == 3) { tiltStep = 0.03f; }
+                if (TimeToShoot == 2) { tiltStep = 0.02f; }
+                if (TimeToShoot == 1) { tiltStep = 0.01f; }
 
-                uval = cameraRotationZ + 2 * qZ;
+                pitch = cameraRotationZ + 2 * tiltStep;
             }
             else
             {
                 // Only the idle pose resets the tilt. A reload keeps the tilt computed above.
                 if (!IsReloading)
                 {
-                    uval = cameraRotationZ;
+                    pitch = cameraRotationZ;
                 }
             }
-            // Hiding and rising override both recoil and reload. rrr is negative while hiding and
-            // positive while rising, at 0.05 radians per tick.
+            // Hiding and rising override both recoil and reload. tiltSteps is negative while hiding
+            // and positive while rising, at 0.05 radians per tick.
             if (TimeToHide > 0 | TimeToRise > 0)
             {
-                int rrr;
-                if (TimeToHide > 0) rrr = -TimeToHide;
-                else rrr = TimeToRise;
+                int tiltSteps;
+                if (TimeToHide > 0) tiltSteps = -TimeToHide;
+                else tiltSteps = TimeToRise;
 
-                qZ = 0.05f;
-                uval = cameraRotationZ + rrr * qZ;
+                tiltStep = 0.05f;
+                pitch = cameraRotationZ + tiltSteps * tiltStep;
             }
 
             // Nothing is drawn while the player hides or while a hide or rise is in progress.
@@ -458,18 +458,18 @@ namespace GunSlinger
             {
                 // The yaw follows the camera. The pitch carries the recoil, reload or hide offset
                 // computed above.
-                Quaternion quatrnn = Quaternion.CreateFromAxisAngle(new Vector3(0f, 1, 0), cameraRotation)
-                                        * Quaternion.CreateFromAxisAngle(new Vector3(1, 0f, 0), uval)
+                Quaternion rotation = Quaternion.CreateFromAxisAngle(new Vector3(0f, 1, 0), cameraRotation)
+                                        * Quaternion.CreateFromAxisAngle(new Vector3(1, 0f, 0), pitch)
                                         ;
 
                 if (!RevolverShown1)
                 {
-                    // The gun sits 1.32 units above the player position and drops by z during a
-                    // reload.
+                    // The gun sits 1.32 units above the player position and is lowered by drop during
+                    // a reload.
                     modelPosition.Y += 1.32f;
                     if (IsReloading)
                     {
-                        modelPosition.Y -= z;
+                        modelPosition.Y -= drop;
                     }
 
                     GraphicsDevice.BlendState = BlendState.Opaque;
@@ -489,7 +489,7 @@ namespace GunSlinger
                             // the gun turns about its grip and not about the world origin.
                             effect.World = Matrix.CreateRotationX(MathHelper.ToRadians(-90f)) * Matrix.CreateRotationZ(MathHelper.ToRadians(-20f))
                                 * Matrix.CreateRotationY(MathHelper.ToRadians(  90f)) *
-                                 Matrix.CreateFromQuaternion(quatrnn) *
+                                 Matrix.CreateFromQuaternion(rotation) *
                                 Matrix.CreateScale(0.15f) *
                                 Matrix.CreateTranslation(modelPosition);
 
@@ -505,12 +505,12 @@ namespace GunSlinger
                     GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
                     // The position carries over from the revolver. The hand ends up 0.23 higher,
-                    // and during a reload z is subtracted a second time, so it drops by 2 * z in
-                    // total.
+                    // and during a reload drop is subtracted a second time, so it is lowered by
+                    // 2 * drop in total.
                     modelPosition.Y += 0.23f;
                     if (IsReloading)
                     {
-                        modelPosition.Y -= z;
+                        modelPosition.Y -= drop;
                     }
 
                     foreach (ModelMesh mesh in Hand.Meshes)
@@ -522,7 +522,7 @@ namespace GunSlinger
                             effect.DiffuseColor = new Vector3(1.0f, 1, 1);
                             effect.World = Matrix.CreateRotationY(MathHelper.ToRadians(   + -90f)) * Matrix.CreateRotationZ(MathHelper.ToRadians(-90f))
                                 * Matrix.CreateRotationY(MathHelper.ToRadians(  70f)) *
-                                Matrix.CreateFromQuaternion(quatrnn) *
+                                Matrix.CreateFromQuaternion(rotation) *
                                 Matrix.CreateScale(0.07f) *
                                 Matrix.CreateTranslation(modelPosition);
 
