@@ -646,15 +646,15 @@ namespace GunSlinger
             // and 60 high, and stands 480 away on each side at height 45.
             int cellSize = 60;
 
-            float ground = cellSize * 8;
-            float ydt = cellSize;
-            float yyy = 45;
-            float vis = 480;
-            Vector3 pos1 = new Vector3(world.Translation.X, yyy, world.Translation.Z - vis);
+            float planeWidth = cellSize * 8;
+            float planeHeight = cellSize;
+            float planeY = 45;
+            float distance = 480;
+            Vector3 pos1 = new Vector3(world.Translation.X, planeY, world.Translation.Z - distance);
             // The west plane is pulled 2 units inward, unlike the other three.
-            Vector3 pos2 = new Vector3(world.Translation.X - vis + 2, yyy, world.Translation.Z);
-            Vector3 pos3 = new Vector3(world.Translation.X, yyy, world.Translation.Z + vis);
-            Vector3 pos4 = new Vector3(world.Translation.X + vis, yyy, world.Translation.Z);
+            Vector3 pos2 = new Vector3(world.Translation.X - distance + 2, planeY, world.Translation.Z);
+            Vector3 pos3 = new Vector3(world.Translation.X, planeY, world.Translation.Z + distance);
+            Vector3 pos4 = new Vector3(world.Translation.X + distance, planeY, world.Translation.Z);
             //Draw Sky
 
             foreach (ModelMesh mesh in MuzzleFlash.Meshes)
@@ -669,7 +669,7 @@ namespace GunSlinger
                     effect.SpecularColor = Color.White.ToVector3();
                     // This pass runs with whatever blend and depth state were set before it,
                     // because the state is only reset below for the ground model.
-                    effect.World = Matrix.CreateScale(new Vector3(ground, ydt , 1)) * Matrix.CreateTranslation(pos1);
+                    effect.World = Matrix.CreateScale(new Vector3(planeWidth, planeHeight , 1)) * Matrix.CreateTranslation(pos1);
                     effect.View = view;  
                     effect.Projection = projection;
                     effect.TextureEnabled = true;
@@ -680,21 +680,21 @@ namespace GunSlinger
                 mesh.Draw();
                 foreach (BasicEffect effect in mesh.Effects)
                 {
-                    effect.World = Matrix.CreateScale(new Vector3(ground,ydt, 1)) * Matrix.CreateRotationY(-3.14f)
+                    effect.World = Matrix.CreateScale(new Vector3(planeWidth,planeHeight, 1)) * Matrix.CreateRotationY(-3.14f)
                        * Matrix.CreateTranslation(pos3); 
                 }
                 mesh.Draw();
 
                 foreach (BasicEffect effect in mesh.Effects)
                 {
-                    effect.World = Matrix.CreateScale(new Vector3(ground, ydt, 1)) * Matrix.CreateRotationY(1.57f)
+                    effect.World = Matrix.CreateScale(new Vector3(planeWidth, planeHeight, 1)) * Matrix.CreateRotationY(1.57f)
                       * Matrix.CreateTranslation(pos2); 
                 }
                 mesh.Draw();
 
                 foreach (BasicEffect effect in mesh.Effects)
                 {
-                    effect.World = Matrix.CreateScale(new Vector3(ground, ydt, 1)) * Matrix.CreateRotationY(-1.57f)
+                    effect.World = Matrix.CreateScale(new Vector3(planeWidth, planeHeight, 1)) * Matrix.CreateRotationY(-1.57f)
                     * Matrix.CreateTranslation(pos4);
                 }
                 mesh.Draw();
