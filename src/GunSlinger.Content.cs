@@ -49,12 +49,12 @@ namespace GunSlinger
 
                 if (!ModelsLoaded)
                 {
-                    Demo2 = Content.Load<Model>("Models/Anim8");
+                    BanditModel = Content.Load<Model>("Models/Anim8");
                 }
 
-                // Same pattern as step 1. Demo2 must already be loaded, and skinningData becomes
-                // null if Tag holds some other type.
-                skinningData = Demo2.Tag as SkinningData;
+                // Same pattern as step 1. BanditModel must already be loaded, and skinningData
+                // becomes null if Tag holds some other type.
+                skinningData = BanditModel.Tag as SkinningData;
             }
 
             if (Step == 3)

@@ -43,7 +43,7 @@ namespace GunSlinger
                     skinnedEffect.SpecularPower = 16;
                 }
             }
-            foreach (ModelMesh mesh in Demo2.Meshes)
+            foreach (ModelMesh mesh in BanditModel.Meshes)
             {
                 foreach (Effect currentEffect in mesh.Effects)
                 {
@@ -146,7 +146,7 @@ namespace GunSlinger
                         skinnedEffect.Texture = cowboy5;
                 }
             }
-            foreach (ModelMesh mesh in Demo2.Meshes)
+            foreach (ModelMesh mesh in BanditModel.Meshes)
             {
                 foreach (Effect currentEffect in mesh.Effects)
                 {
@@ -233,7 +233,7 @@ namespace GunSlinger
             }
             else
             {
-                foreach (ModelMesh mesh in Demo2.Meshes)
+                foreach (ModelMesh mesh in BanditModel.Meshes)
                 {
                     foreach (Effect currentEffect in mesh.Effects)
                     {
@@ -293,7 +293,7 @@ namespace GunSlinger
             }
             else
             {
-                foreach (ModelMesh mesh in Demo2.Meshes)
+                foreach (ModelMesh mesh in BanditModel.Meshes)
                 {
                     foreach (Effect currentEffect in mesh.Effects)
                     {

@@ -698,7 +698,7 @@ namespace GunSlinger
 
 
                 // Render the skinned mesh.
-                foreach (ModelMesh mesh in Demo2.Meshes)
+                foreach (ModelMesh mesh in BanditModel.Meshes)
                 {
 
                     foreach (Effect effect in mesh.Effects)

@@ -412,7 +412,7 @@ namespace GunSlinger {
         private int PrevLevelNum;
         private Boss boss;
         private int BossLevelBandites;
-        private Model Demo2;
+        private Model BanditModel;
         private Model BossModel;
         private Model Cowboy_NoFoot;
         private SkinningData skinningData;
