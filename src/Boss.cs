@@ -407,7 +407,7 @@ namespace GunSlinger
                 AnimationType = 1;
                 CurrentAnimation = -1;
                 // This consumes NewTimeToWait as a position, so that value is not used as a wait.
-                SelectNewStartPOsition();
+                SelectNewStartPosition();
                 IsHidding = false;
                 StartPosZ = -1;
             }
@@ -417,7 +417,7 @@ namespace GunSlinger
         /// Integer division: 120 gives PosZ = leftBorder + 20, and -1 gives leftBorder. A result
         /// past rightBorder is clamped to rightBorder - 10.
         /// </summary>
-        private void SelectNewStartPOsition()
+        private void SelectNewStartPosition()
         {
             int a = getTimeToWait() / 6;
             PosZ = leftBorder + a;

@@ -189,9 +189,9 @@ namespace GunSlinger
             // RotationY, so the corpse does not turn.
             if (!bm.IsKilled)
             {
-                Vector2 worldPositionOrientationPositionXZ = new Vector2(world.Translation.X, world.Translation.Z);
+                Vector2 playerPositionXZ = new Vector2(world.Translation.X, world.Translation.Z);
                 Vector2 modelPositionXZ = new Vector2(bm.PosX, bm.PosZ);
-                playerAngle = (float)getAngle(modelPositionXZ, worldPositionOrientationPositionXZ);
+                playerAngle = (float)getAngle(modelPositionXZ, playerPositionXZ);
                 bm.RotationY = playerAngle;
             }
             else
@@ -265,9 +265,9 @@ namespace GunSlinger
             float playerAngle = 0;
             if (!bm.IsKilled)
             {
-                Vector2 worldPositionOrientationPositionXZ = new Vector2(world.Translation.X, world.Translation.Z);
+                Vector2 playerPositionXZ = new Vector2(world.Translation.X, world.Translation.Z);
                 Vector2 modelPositionXZ = new Vector2(bm.PosX, bm.PosZ);
-                playerAngle = (float)getAngle(modelPositionXZ, worldPositionOrientationPositionXZ);
+                playerAngle = (float)getAngle(modelPositionXZ, playerPositionXZ);
                 bm.RotationY = playerAngle;
             }
             else

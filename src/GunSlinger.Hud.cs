@@ -484,7 +484,7 @@ namespace GunSlinger
 
        
 
-        Texture2D GetNumText(int Row, int BadGuys)
+        Texture2D GetNumText(int Row, int Number)
         { 
             Texture2D letr = null;
 
@@ -492,12 +492,12 @@ namespace GunSlinger
 
             int GetDigit = 0;
          
-            hundred_thousand = BadGuys / 100000;
-            ten_thousand = (BadGuys - 100000 * hundred_thousand) / 10000;
-            thousand = (BadGuys - 100000 * hundred_thousand - 10000 * ten_thousand) / 1000;
-            hundreds = (BadGuys - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand) / 100;
-            tens = (BadGuys - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand - 100 * hundreds) / 10;
-            ones = BadGuys - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand - 100 * hundreds - 10 * tens;
+            hundred_thousand = Number / 100000;
+            ten_thousand = (Number - 100000 * hundred_thousand) / 10000;
+            thousand = (Number - 100000 * hundred_thousand - 10000 * ten_thousand) / 1000;
+            hundreds = (Number - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand) / 100;
+            tens = (Number - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand - 100 * hundreds) / 10;
+            ones = Number - 100000 * hundred_thousand - 10000 * ten_thousand - 1000 * thousand - 100 * hundreds - 10 * tens;
 
          
             if(Row == 1) GetDigit = hundred_thousand;

@@ -786,17 +786,17 @@ namespace GunSlinger
             GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
             GraphicsDevice.SamplerStates[0] = SamplerState.LinearClamp;  // fix black
 
-            int hunders;
-            int decimals;
+            int hundreds;
+            int tens;
             int ones;
             foreach (ModelMesh modelmesh in MuzzleFlash.Meshes)
             {
                 // Calculate the hundreds array index.
-                hunders = Score / 100;
+                hundreds = Score / 100;
                 // For example, Score 347 gives hundreds 3, tens 4 and ones 7. Leading zeros are
                 // dropped, but 105 still draws its middle 0 because the hundreds digit is nonzero.
-                decimals = (Score - hunders * 100) / 10;
-                ones = Score - hunders * 100 - (decimals * 10);
+                tens = (Score - hundreds * 100) / 10;
+                ones = Score - hundreds * 100 - (tens * 10);
 
                 // Set transparent effect
                 foreach (Effect effect in modelmesh.Effects)
@@ -831,7 +831,7 @@ namespace GunSlinger
                 Pos2.Z = Pos2.Z + temp_Z;
 
                 // Set transparent effect
-                if (decimals + hunders > 0)
+                if (tens + hundreds > 0)
                 {
                     foreach (Effect effect in modelmesh.Effects)
                     {
@@ -844,13 +844,13 @@ namespace GunSlinger
                         wallFX.Projection = this.projection;
                         wallFX.TextureEnabled = true;
                         
-                        wallFX.Texture = GetNumTexture(decimals);
+                        wallFX.Texture = GetNumTexture(tens);
                         if (Life) { wallFX.DiffuseColor = BossColorVector; }
                     }
                     modelmesh.Draw();
                 }
 
-                if (hunders > 0)
+                if (hundreds > 0)
                 {
                     // Thrid draw
 
@@ -872,7 +872,7 @@ namespace GunSlinger
                         wallFX.Projection = this.projection;
                         wallFX.TextureEnabled = true;
                         
-                        wallFX.Texture = GetNumTexture(hunders);
+                        wallFX.Texture = GetNumTexture(hundreds);
 
                         if (Life)
                         {

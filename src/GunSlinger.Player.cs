@@ -128,15 +128,15 @@ namespace GunSlinger
             }
 
             // The trigger fires once per pull. It must drop below 0.4 (the check at the end)
-            // before it can fire again. Q cycles from 1 to 16 on each trigger shot.
+            // before it can fire again. TriggerShots cycles from 1 to 16 on each trigger shot.
             if (currentGamePadState.Triggers.Right > 0.4 && TriggerPulled == false)
             {
                 if (!PlayerHidding && !IsReloading)
                 {
                     ShootPlayer();
 
-                    Q++;
-                    if (Q > 16) Q = 1;
+                    TriggerShots++;
+                    if (TriggerShots > 16) TriggerShots = 1;
                 }
                 TriggerPulled = true;
             }
@@ -837,14 +837,14 @@ namespace GunSlinger
 
         private bool CheckIfBossLevel(Vector3 tran)
         {
-            bool IsBossLevel = false;
+            bool InBossBox = false;
 
             Vector3 newTran = world.Translation + tran;
 
             if (CheckIfInBox(BossMin, BossMax, newTran))
-                IsBossLevel = true;
+                InBossBox = true;
 
-            return IsBossLevel;
+            return InBossBox;
         }
 
         /// <summary>

@@ -411,30 +411,30 @@ namespace GunSlinger
         private void DrawScoreRow(string str, int row, int start)
         {
             int i;
-            string[] nums = str.Split(new char[] { '|' });
-            string num1 = nums[0].ToUpper();
-            string num2;
+            string[] fields = str.Split(new char[] { '|' });
+            string name = fields[0].ToUpper();
+            string scoreText;
             // With a filter active, the stored score is kept in inverted form and is turned back
             // here. For example, a stored "9876540" becomes 999999 - 987654 = 12345.
             // Convert.ToInt32 throws on text that is not an integer.
             if (gametypeFilter > 0)
             {
-                int score = 999999 - Convert.ToInt32(nums[2]) / 10;
-                num2 = score.ToString();
+                int score = 999999 - Convert.ToInt32(fields[2]) / 10;
+                scoreText = score.ToString();
             }
             else
             {
-                num2 = nums[2];
+                scoreText = fields[2];
             }
             int offset = 15;
             Texture2D texLetter;
             string position = (start + row + 1).ToString();
-            int fname_Length = position.Length;
+            int textLength = position.Length;
             // The rank is right-aligned so it ends at x = 306. For example, rank "12" starts at
             // 306 - 2*15 = 276. The dot goes one step after the last rank digit.
-            int posX = 306 - fname_Length * offset;
+            int posX = 306 - textLength * offset;
             int j = 0;
-            for (int k = 0; k < fname_Length; k++)
+            for (int k = 0; k < textLength; k++)
             {
                 texLetter = GetLetter(position[k]);
                 if (texLetter != null)
@@ -444,27 +444,27 @@ namespace GunSlinger
                 j = k;
             }
             spriteBatch.Draw(LetDot, new Vector2(posX + j * offset + 15, 246 + row * 38), Color.White);
-            fname_Length = num1.Length;
-            for (int l = 0; l < fname_Length; l++)
+            textLength = name.Length;
+            for (int l = 0; l < textLength; l++)
             {
-                texLetter = GetLetter(num1[l]);
+                texLetter = GetLetter(name[l]);
                 if (texLetter != null)
                 {
                     spriteBatch.Draw(texLetter, new Vector2(326 + l * offset, 246 + row * 38), Color.White);
                 }
                 j = l;
             }
-            fname_Length = num2.Length;
+            textLength = scoreText.Length;
             // Tabs other than 0 show the score with a decimal point, so the score block ends 10 px
             // further left. That leaves room for the dot's narrower offset.
             int constScorPos = 0;
             if (ScoresRow1 == 0)
             {
-                constScorPos = 946 - fname_Length * offset;
+                constScorPos = 946 - textLength * offset;
             }
             else
             {
-                constScorPos = 946 - fname_Length * offset - 10;
+                constScorPos = 946 - textLength * offset - 10;
             }
             // CurrentPos is the x just after the last name character. j still holds the last index
             // from the name loop.
@@ -481,10 +481,10 @@ namespace GunSlinger
             // On tab 0 the score is printed as a plain integer, right-aligned to end at x = 976.
             if (ScoresRow1 == 0)
             {
-                posX = 976 - fname_Length * offset;
-                for (int m = 0; m < fname_Length; m++)
+                posX = 976 - textLength * offset;
+                for (int m = 0; m < textLength; m++)
                 {
-                    texLetter = GetLetter(num2[m]);
+                    texLetter = GetLetter(scoreText[m]);
                     if (texLetter != null)
                     {
                         spriteBatch.Draw(texLetter, new Vector2(posX + m * offset, 246 + row * 38), Color.White);
@@ -496,10 +496,10 @@ namespace GunSlinger
                 // On other tabs the last two characters are treated as hundredths. Every character
                 // except the last two is drawn first, then a dot, then the two decimals. For
                 // example, "12345" shows as 123.45.
-                posX = 976 - fname_Length * offset - 10;
-                for (int n = 0; n < fname_Length - 2; n++)
+                posX = 976 - textLength * offset - 10;
+                for (int n = 0; n < textLength - 2; n++)
                 {
-                    texLetter = GetLetter(num2[n]);
+                    texLetter = GetLetter(scoreText[n]);
                     if (texLetter != null)
                     {
                         spriteBatch.Draw(texLetter, new Vector2(posX + n * offset, 246 + row * 38), Color.White);
@@ -509,21 +509,21 @@ namespace GunSlinger
                 // When the string is three or more characters long, the dot is drawn 3 px left of
                 // its slot. The two decimals are drawn 10 px left of theirs to close up the gap
                 // around the narrow dot.
-                if (fname_Length > 2)
+                if (textLength > 2)
                 {
                     j++;
                     spriteBatch.Draw(LetDot, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                     j++;
-                    texLetter = GetLetter(num2[j - 1]);
+                    texLetter = GetLetter(scoreText[j - 1]);
                     spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     j++;
-                    texLetter = GetLetter(num2[j - 1]);
+                    texLetter = GetLetter(scoreText[j - 1]);
                     spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     return;
                 }
                 // A two-character score gets a leading zero. For example, "45" shows as 0.45. posX
                 // moves back one step so the right edge stays where the longer form puts it.
-                if (fname_Length == 2)
+                if (textLength == 2)
                 {
                     posX -= offset;
                     j = 0;
@@ -531,10 +531,10 @@ namespace GunSlinger
                     j = 1;
                     spriteBatch.Draw(LetDot, new Vector2(posX + j * offset - 3, 246 + row * 38), Color.White);
                     j++;
-                    texLetter = GetLetter(num2[0]);
+                    texLetter = GetLetter(scoreText[0]);
                     spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     j++;
-                    texLetter = GetLetter(num2[1]);
+                    texLetter = GetLetter(scoreText[1]);
                     spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                     return;
                 }
@@ -548,7 +548,7 @@ namespace GunSlinger
                 j++;
                 spriteBatch.Draw(StatNum0, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
                 j++;
-                texLetter = GetLetter(num2[0]);
+                texLetter = GetLetter(scoreText[0]);
                 spriteBatch.Draw(texLetter, new Vector2(posX + j * offset - 10, 246 + row * 38), Color.White);
             }
         }

@@ -139,7 +139,7 @@ namespace GunSlinger
         Vector3 TestCube2 = new Vector3(0, 0, 0);
         Vector3 TestCube3 = new Vector3(0, 0, 0);
 
-        int Q = 1;
+        int TriggerShots = 1;
         int FadeStep = 1;
 
         int TranStep = 10;
