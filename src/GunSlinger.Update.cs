@@ -125,42 +125,25 @@ namespace GunSlinger
 
         private void Spawn_bandit(int i)
         {
-            float sX = 0, sY, dX, dY, dirX, dirY, diffX, spawnZ, posX, posY, posBirth;
-            float saveX = sX;
-            float saveY = sX;
-            posBirth = sX;
-            float ddirX = sX;
-            posY = sX;
-            posX = sX;
-            spawnZ = sX;
-            dirY = sX;
-            dirX = sX;
-            dY = sX;
-            dX = sX;
-            sY = sX;
-            sX = Band_var[0, 0];
-            dX = Band_var[0, 1];
-            dirX = Levels.Bandits1_BossLevel[i, 2];
-            dirY = Levels.Bandits1_BossLevel[i, 3];
-            diffX = Band_var[0, 3];
-            ddirX = Levels.Bandits1_BossLevel[i, 2];
-            posY = Levels.Bandits1_BossLevel[i, 3];
-            posBirth = Band_var[0, 4];
-            saveY = Band_var[0, 5];
-            // Offset of the spawn start along X, in the ratio (dX - sX) / posBirth scaled by
-            // saveY; for sX = 0, dX = 10, posBirth = 5 and saveY = 2 this gives 4, so posX sits 4
-            // units before the table X. posBirth must not be zero or the result is infinite or
-            // NaN.
-            saveX = ((dX - sX) / posBirth * saveY);
-            posX = (Levels.Bandits1_BossLevel[i, 2] - saveX);
-            // sY and posY both end up holding the same table Z value, and dirX and ddirX are
-            // overwritten below, so the earlier assignments at the top of this method have no
-            // effect on what is passed to Bandit.
-            sY = Levels.Bandits1_BossLevel[i, 3];
-            ddirX = (dirX + 0.3f);
+            float varMinSh = Band_var[0, 0];
+            float varMaxSh = Band_var[0, 1];
+            float HideX = Levels.Bandits1_BossLevel[i, 2];
+            float HideZ = Levels.Bandits1_BossLevel[i, 3];
+            float varMinCh = Band_var[0, 3];
+            float KillZ = Levels.Bandits1_BossLevel[i, 3];
+            float WayDist = Band_var[0, 4];
+            float WayStep = Band_var[0, 5];
+            // Offset of the spawn start along X, in the ratio (varMaxSh - varMinSh) / WayDist
+            // scaled by WayStep; for varMinSh = 0, varMaxSh = 10, WayDist = 5 and WayStep = 2 this
+            // gives 4, so varSidX sits 4 units before the table X. WayDist must not be zero or the
+            // result is infinite or NaN.
+            float SideStep = (varMaxSh - varMinSh) / WayDist * WayStep;
+            float varSidX = Levels.Bandits1_BossLevel[i, 2] - SideStep;
+            float varSidZ = Levels.Bandits1_BossLevel[i, 3];
+            float KillX = HideX + 0.3f;
             Bandites.Add(new Bandit(0, (int)Levels.Bandits1_BossLevel[i, 1], new Vector3(Levels.Bandits1_BossLevel[i, 2], 0, Levels.Bandits1_BossLevel[i, 3]),
                 (int)Levels.Bandits1_BossLevel[i, 0], new Vector2(0.0f, 0.0f), new Vector2(0.0f, 0.0f), new Vector2(Levels.Bandits1_BossLevel[i, 4], Levels.Bandits1_BossLevel[i, 5]),
-                posX, dirX, sX, dX, sY, dirY, ddirX, diffX, posY));
+                varSidX, HideX, varMinSh, varMaxSh, varSidZ, HideZ, KillX, varMinCh, KillZ));
             bossBandites.Add(Bandites[Bandites.Count - 1]);
             Bandites[Bandites.Count - 1].skin = skinType;
             // The skin cycles 1 to 5, so neighbouring spawns look different.
