@@ -31,9 +31,7 @@ namespace GunSlinger
             {
                 if (TransitionPosition > 104)
                 {
-                    // "=- 1" assigns -1. It does not subtract one, so the step becomes negative
-                    // once the upper bound is passed.
-                    FadeStep =- 1;
+                    FadeStep = -1;
                 }
                 if (TransitionPosition < 3)
                 {
