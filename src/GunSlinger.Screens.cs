@@ -22,14 +22,14 @@ namespace GunSlinger
         private void PrintScreen_StatisticNumbers_whole(int top, int Num1, int Num2, int Num3, int Num4, int Num5, int Num6)
         {
             int left = 864;
-            int def = 0;
+            int digit = 0;
             bool nextFuture = false;
             for (int i = 0; i < 6; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        def = Num1;
+                        digit = Num1;
                         break;
                     case 1:
                         // At this step nextFuture can only be true if Num1 > 0, so Num1 alone is
@@ -40,46 +40,46 @@ namespace GunSlinger
                             // one. GetSizeNum gives 9 px for a one and 13 px for any other digit.
                             left += GetSizeNum(Num1);
                         }
-                        def = Num2;
+                        digit = Num2;
                         break;
                     case 2:
                         if (Num2 > 0 || nextFuture)
                         {
                             left += GetSizeNum(Num2);
                         }
-                        def = Num3;
+                        digit = Num3;
                         break;
                     case 3:
                         if (Num3 > 0 || nextFuture)
                         {
                             left += GetSizeNum(Num3);
                         }
-                        def = Num4;
+                        digit = Num4;
                         break;
                     case 4:
                         if (Num4 > 0 || nextFuture)
                         {
                             left += GetSizeNum(Num4);
                         }
-                        def = Num5;
+                        digit = Num5;
                         break;
                     case 5:
                         if (Num5 > 0 || nextFuture)
                         {
                             left += GetSizeNum(Num5);
                         }
-                        def = Num6;
+                        digit = Num6;
                         break;
                 }
                 // This is set before drawing, so the first nonzero digit is itself drawn.
-                if (def > 0)
+                if (digit > 0)
                 {
                     nextFuture = true;
                 }
                 if (nextFuture)
                 {
                     // Only values 0..9 have an image, and any other value draws nothing.
-                    switch (def)
+                    switch (digit)
                     {
                         case 0:
                             spriteBatch.Draw(StatNum0, new Vector2(left, top), Color.White);
@@ -123,34 +123,34 @@ namespace GunSlinger
         private void PrintScreen_StatisticNumbers_whole_old(int top, int Num1, int Num2, int Num3, int Num4)
         {
             int left = 896;
-            int def = 0;
+            int digit = 0;
             bool nextFuture = false;
             for (int i = 0; i < 4; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        def = Num1;
+                        digit = Num1;
                         break;
                     case 1:
-                        def = Num2;
+                        digit = Num2;
                         break;
                     case 2:
-                        def = Num3;
+                        digit = Num3;
                         left += 15;
                         break;
                     case 3:
-                        def = Num4;
+                        digit = Num4;
                         left += 13;
                         break;
                 }
-                if (def > 0)
+                if (digit > 0)
                 {
                     nextFuture = true;
                 }
                 if (nextFuture)
                 {
-                    switch (def)
+                    switch (digit)
                     {
                         case 0:
                             spriteBatch.Draw(StatNum0, new Vector2(left, top), Color.White);
