@@ -298,16 +298,16 @@ namespace GunSlinger
 
             if(Statistic.FastestKill < 9999999)
             {
-            int hour = Statistic.FastestKill / 10000;
-            int tenhour = (Statistic.FastestKill  - hour * 10000) / 1000;
-            int ten = (Statistic.FastestKill  - hour * 10000 - tenhour * 1000) / 100;
-            int first = (Statistic.FastestKill  - hour * 10000 - tenhour * 1000 - ten*100) / 10;
+            int tenSeconds = Statistic.FastestKill / 10000;
+            int seconds = (Statistic.FastestKill  - tenSeconds * 10000) / 1000;
+            int tenths = (Statistic.FastestKill  - tenSeconds * 10000 - seconds * 1000) / 100;
+            int hundredths = (Statistic.FastestKill  - tenSeconds * 10000 - seconds * 1000 - tenths*100) / 10;
 
-            if(hour > 0)
-                 show_num(myX, myY, myW, myH, hour);
+            if(tenSeconds > 0)
+                 show_num(myX, myY, myW, myH, tenSeconds);
                  myX += myW;
 
-            show_num(myX, myY, myW, myH, tenhour);
+            show_num(myX, myY, myW, myH, seconds);
                  myX += myW;
 
             spriteBatch.Draw(GoldDot, 
@@ -315,10 +315,10 @@ namespace GunSlinger
                      Color.White);   
                 myX += myW/2; 
 
-                show_num(myX, myY, myW, myH, ten);
+                show_num(myX, myY, myW, myH, tenths);
                     myX += myW;
                     
-                show_num(myX, myY, myW, myH, first);
+                show_num(myX, myY, myW, myH, hundredths);
             
             }
             else

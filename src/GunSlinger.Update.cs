@@ -1419,10 +1419,10 @@ namespace GunSlinger
             // FastestKill is taken in milliseconds and shown as SS.hh. For example, 12345 gives
             // the digits 1, 2, 3 and 4 as "12.34". Times of 100 seconds or more are not shown
             // correctly.
-            int InSecond = Statistic.FastestKill / 10000;
-            int InNumber2 = (Statistic.FastestKill - InSecond * 10000) / 1000;
-            int InNumber3 = (Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000) / 100;
-            int InNumber4 = (Statistic.FastestKill - InSecond * 10000 - InNumber2 * 1000 - InNumber3 * 100) / 10;
+            int tenSeconds = Statistic.FastestKill / 10000;
+            int seconds = (Statistic.FastestKill - tenSeconds * 10000) / 1000;
+            int tenths = (Statistic.FastestKill - tenSeconds * 10000 - seconds * 1000) / 100;
+            int hundredths = (Statistic.FastestKill - tenSeconds * 10000 - seconds * 1000 - tenths * 100) / 10;
 
             float widthBit;
             if (TimeToShowCongrat > 20)
@@ -1438,7 +1438,7 @@ namespace GunSlinger
             width = (int)(26 * widthBit);
             height = (int)(57 * widthBit);
 
-            if (InSecond > 0)
+            if (tenSeconds > 0)
             {
                 // With no tens digit, the number starts further left so it stays roughly centred
                 // on x = 600.
@@ -1449,21 +1449,21 @@ namespace GunSlinger
                 left = 600 - (int)(52 * widthBit);
             }
 
-            if (InSecond > 0)
+            if (tenSeconds > 0)
             {
-                show_num(left, top, width, height, InSecond);
+                show_num(left, top, width, height, tenSeconds);
             }
             left = left + width;
-            show_num(left, top, width, height, InNumber2);
+            show_num(left, top, width, height, seconds);
             left = left + width;
 
             //Show Dot
             int topDot = top;
             spriteBatch.Draw(GoldDot, new Rectangle(left, topDot, width / 2, height), Color.White); 
             left = left + width / 2;
-            show_num(left, top, width, height, InNumber3);
+            show_num(left, top, width, height, tenths);
             left = left + width;
-            show_num(left, top, width, height, InNumber4);
+            show_num(left, top, width, height, hundredths);
 
 
         }
